@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// Drags the object under the pointer, keeping the grab offset and its depth from the camera.
+/// </summary>
+public class CakeMove : MonoBehaviour {
+
+	Vector3 screenPoint;
+	Vector3 offset;
+	bool Nodrag_flg = false;
+	
+	void OnMouseDown() {
+		Nodrag_flg = true;
+		if(Nodrag_flg){
+			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
+			// The offset keeps the object from jumping so its centre sits under the pointer.
+			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z ));
+		}
+	}
+
+
+	void OnMouseDrag() {
+		if(Nodrag_flg){
+			Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
+			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
+			transform.position = curPosition;
+		}
+	}
+
+
+	void OnMouseUp() {
+		Nodrag_flg = false;
+	}
+
+	/// <summary>
+	/// Stops dragging until the next press.
+	/// </summary>
+	void NoDrag(){
+		Nodrag_flg = false;
+	}
+
+}
