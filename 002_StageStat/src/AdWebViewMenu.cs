@@ -120,7 +120,7 @@ public class AdWebViewMenu : MonoBehaviour {
 	//評価する
 	private void Review(){
 		PlayerPrefs.SetString("AnswerReview","ReviewOK");
-		GameObject.Find("BtnManager").SendMessage( "MenuUnDisp");
+		GameObject.Find("BtnManager").SendMessage( "MenuOff");
 		hint_review_pop_base.transform.position = new Vector3( hint_review_pop_BasePos.x, hint_review_pop_BasePos.y,hint_review_pop_BasePos.z );
 		// ReviewOK is stored before the store opens, so the resume handler below can see it.
 		Application.OpenURL( PlayerPrefs.GetString( "reviewurl" ));

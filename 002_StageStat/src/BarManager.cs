@@ -22,7 +22,7 @@ public class BarManager : MonoBehaviour {
 	}
 	void Start () {
 		// tool_margin is extra world-space height added above the bottom banner in modes 2 and 3.
-		tool_margin = PlayerPrefs.GetFloat("toolPos",0);
+		tool_margin = PlayerPrefs.GetInt("toolpos",0);
 		AdGo();
 	}
 

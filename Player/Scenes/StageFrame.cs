@@ -1,0 +1,105 @@
+using UnityEngine;
+
+/// <summary>The objects every stage scene holds, and the handles a stage builder wires to.</summary>
+public class StageParts
+{
+	public GameObject Bg1, Gimmic, GimmicItem, Manager;
+	public BtnManager BM;
+	public UiManager UM;
+	public ItemManager IM;
+	public Door Door;
+
+	/// <summary>Puts the stage manager on "Manager" with its common inspector fields (BM, UM, IM,
+	/// DoorObj) wired.</summary>
+	public T Stage<T>() where T : MonoBehaviour
+	{
+		T m = Manager.AddComponent<T>();
+		foreach (var f in new[] { new { n = "BM", v = (object)BM }, new { n = "UM", v = (object)UM }, new { n = "IM", v = (object)IM }, new { n = "DoorObj", v = (object)Door } })
+			if (typeof(T).GetField(f.n) != null) Kit.Set(m, f.n, f.v);
+		return m;
+	}
+
+	/// <summary>A close-up under Gimmic: tapping an object of the same name opens it.</summary>
+	public GameObject CloseUp(string name) { return Kit.Obj(name, Gimmic, 0, 2000); }
+
+	/// <summary>An item's close-up under GimmicItem, named after the item's sprite.</summary>
+	public GameObject ItemCloseUp(string sprite) { return Kit.Obj(sprite, GimmicItem, 0, 3000); }
+}
+
+public static partial class Scenes
+{
+	/// <summary>The stage frame; itemNames are the sprite names of Item1, Item2, ... of this stage.</summary>
+	public static StageParts Frame(params string[] itemNames)
+	{
+		StageParts s = new StageParts();
+		int stageNo = int.Parse(Application.loadedLevelName.Substring(2));
+
+		GameObject cam = Kit.Bare("Main Camera");
+		cam.tag = "MainCamera";
+		cam.Add<Camera>();
+
+		GameObject ad = Kit.Bare("Ad");
+		ad.Add<AdManager>();
+		Kit.Ui("imobileAdBanner").Add<ImobileSdkAdPlugin>();
+		Kit.Ui("imobileAdBigBanner").Add<ImobileSdkAdPlugin>();
+		foreach (string view in new[] { "AdBanner2", "AdBanner3", "AdIcon" }) Kit.Ui(view).Add<AdViewStandIn>();
+
+		Kit.Bare("StageManager").Add<StageManager>();
+
+		s.Bg1 = Kit.Obj("Bg1");
+		s.Gimmic = Kit.Bare("Gimmic");
+		s.GimmicItem = Kit.Bare("GimmicItem");
+		Kit.Obj("UpscreenCloseBtn", null, 0, -400);
+		Kit.Obj("ItemUpscreenCloseBtn", null, 0, -400);
+
+		for (int i = 1; i <= 4; i++)
+		{
+			Kit.Sprite("UseItemBox" + i, "item_box", null, -240 + 120 * (i - 1), -420).gameObject.Untappable();
+			Kit.Sprite("UseItem" + i, "", null, -240 + 120 * (i - 1), -420).gameObject.Hidden();
+		}
+
+		GameObject menu = Kit.Obj("Menu");
+		Kit.Sprite("MenuStageNum", "", menu).gameObject.Untappable();
+		Kit.Obj("BtnMenu", null, 260, 440);
+		Kit.Obj("btn_close", null, 260, 440);
+		Kit.Sprite("StageNum", "", null, -260, 440).gameObject.Untappable();
+
+		s.BM = Kit.Bare("BtnManager").Add<BtnManager>();
+		s.IM = Kit.Bare("ItemManager").Add<ItemManager>();
+		s.IM.ItemName = itemNames;
+
+		GameObject chara = Kit.Bare("CharacterManager");
+		chara.Add<CharacterManager>();
+		Kit.Ui("Serifu").Add<UILabel>();
+		Kit.Ui("SerifuItem").Add<UILabel>();
+		foreach (string face in new[] { "Serifu_Jinan_Normal_Base", "Serifu_Jinan_Supri_Base", "Serifu_Jinan_Trouble_Base", "Item_Jinan_Normal_Base", "Item_Jinan_Supri_Base", "Item_Jinan_Trouble_Base", "SerifuNext" })
+			Kit.Ui(face).Add<UISprite>();
+		Kit.Ui("SerifuFrame");
+
+		s.UM = Kit.Bare("UiManager").Add<UiManager>();
+		GameObject hint = Kit.Obj("HintCloseBtn", null, 600, 0);
+		hint.Add<AdWebViewMenu>();
+		Kit.Obj("btn_hint", null, -200, 440);
+		Kit.Obj("TweetpopUp");
+		Kit.Obj("tweet_close_btn");
+		GameObject joint = Kit.Obj("Joint").Untappable();
+		foreach (string b in new[] { "btn_next", "btn_retry", "btn_select", "btn_home", "btn_twitter" }) Kit.Obj(b, joint);
+		Kit.Sprite("JointStageNum", "", joint).gameObject.Untappable();
+		tk2dSprite fade = Kit.Sprite("NewFadeinAnime", "", null);
+		fade.color = new Color(0, 0, 0, 0);
+		fade.gameObject.Hidden().Add<NewFadein>();
+		Kit.Obj("AdoCollection", null, -720, 300).Hidden();
+		GameObject pop = Kit.Obj("hint_review_pop", null, 0, -2000);
+		Kit.Button(pop, hint, "Review");
+		for (int i = 1; i <= 3; i++) Kit.Obj("pop" + i, pop);
+
+		Kit.Obj("Door", null, 0, 100).Untappable();
+		s.Door = Kit.Obj("DoorClose", null, 0, 100).Add<Door>();
+		Kit.Sprite("DoorLamp", "lamp_no", null, 0, 260).gameObject.Untappable();
+		Kit.Obj("ClearObj", null, 0, 100).Untappable().Add<ClearObj>();
+
+		// Last, so that the stage manager starts after the door it reports to.
+		s.Manager = Kit.Bare("Manager");
+		return s;
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Net;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A fresh player for each test, with its own PlayerPrefs file, talking to the game-server
+/// stand-in started in-process.</summary>
+public class GameFixture : IDisposable
+{
+	static GameServer server;
+	readonly string prefs = Path.GetTempFileName();
+
+	public GameFixture()
+	{
+		if (server == null)
+		{
+			server = new GameServer(0);
+			server.Start();
+			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + server.Port);
+		}
+		File.Delete(prefs);
+		Play.Boot(prefs);
+	}
+
+	public void Dispose() { File.Delete(prefs); }
+
+	public static string Pref(string key) { return PlayerPrefs.GetString(key); }
+}
+
+[CollectionDefinition("game", DisableParallelization = true)]
+public class GameCollection { }
