@@ -41,10 +41,6 @@ public class ManagerSt13 : MonoBehaviour {
         {
             CatChangeAction(0);
         }
-        if (GimmicName == "BootsCat1")
-        {
-            CatChangeAction(0);
-        }
         if (GimmicName == "BootsCat2")
         {
             CatChangeAction(1);
