@@ -28,6 +28,16 @@ public class StageParts
 
 public static partial class Scenes
 {
+	/// <summary>"Ad" with its AdManager and the ad views it finds by name.</summary>
+	public static AdManager Ads()
+	{
+		AdManager am = Kit.Bare("Ad").Add<AdManager>();
+		Kit.Ui("imobileAdBanner").Add<ImobileSdkAdPlugin>();
+		Kit.Ui("imobileAdBigBanner").Add<ImobileSdkAdPlugin>();
+		foreach (string view in new[] { "AdBanner2", "AdBanner3", "AdIcon" }) Kit.Ui(view).Add<AdViewStandIn>();
+		return am;
+	}
+
 	/// <summary>The stage frame; itemNames are the sprite names of Item1, Item2, ... of this stage.</summary>
 	public static StageParts Frame(params string[] itemNames)
 	{
@@ -38,11 +48,7 @@ public static partial class Scenes
 		cam.tag = "MainCamera";
 		cam.Add<Camera>();
 
-		GameObject ad = Kit.Bare("Ad");
-		ad.Add<AdManager>();
-		Kit.Ui("imobileAdBanner").Add<ImobileSdkAdPlugin>();
-		Kit.Ui("imobileAdBigBanner").Add<ImobileSdkAdPlugin>();
-		foreach (string view in new[] { "AdBanner2", "AdBanner3", "AdIcon" }) Kit.Ui(view).Add<AdViewStandIn>();
+		Ads();
 
 		Kit.Bare("StageManager").Add<StageManager>();
 

@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[Collection("game")]
+public class ScreenTests : GameFixture
+{
+	static bool Active(string name) { return Host.Get(name).activeInHierarchy; }
+
+	[Fact]
+	public void Title_stores_the_server_settings_and_makes_myHash_once()
+	{
+		Play.Load("Title");
+		Assert.Equal("adon", Pref("adEnable"));
+		Assert.Equal("1", Pref("BigBannerMode"));
+		Assert.Equal("http://game-server.example/catroom/review", Pref("reviewurl"));
+		Assert.Equal(0, PlayerPrefs.GetInt("toolpos", -1));
+		int hash = PlayerPrefs.GetInt("myHash");
+		Assert.InRange(hash, 111111111, 999999998);
+
+		Play.Load("Title");
+		Assert.Equal(hash, PlayerPrefs.GetInt("myHash"));
+	}
+
+	[Fact]
+	public void Title_start_loads_st1_with_the_stage_running()
+	{
+		Play.Load("Title");
+		List<string> errors = new List<string>();
+		System.Action<string> sink = Debug.Sink;
+		Debug.Sink = s => { if (s.StartsWith("Error:")) errors.Add(s); };
+		try
+		{
+			Play.Tap("btn_start");
+			Play.Wait(1);
+		}
+		finally { Debug.Sink = sink; }
+		Assert.Equal("st1", Application.loadedLevelName);
+		Assert.NotNull(Host.Get("Manager").GetComponent<ManagerSt1>());
+		Assert.Empty(errors);
+	}
+
+	[Fact]
+	public void StageSelect_unlocks_the_next_stage_and_loads_it_on_a_tap()
+	{
+		PlayerPrefs.SetInt("StageNo1", 1);
+		Play.Load("StageSelect");
+		Assert.True(Host.Get("stage2").collider.enabled);
+		Assert.False(Host.Get("stage3").collider.enabled);
+
+		Play.Tap("stage2");
+		Assert.Equal("st2", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void Collection_names_found_cats_pages_and_grants_cat51_at_fifty()
+	{
+		for (int i = 1; i <= 50; i++) PlayerPrefs.SetString("Cat" + i, "Get");
+		Play.Load("Collection");
+		Assert.Equal("Get", Pref("Cat51"));
+		Assert.Equal("あめしょ", Host.Get("catname1").GetComponent<UILabel>().text);
+
+		Play.Tap("btn_right");
+		Assert.False(Active("CatGroupe1"));
+		Assert.True(Active("CatGroupe2"));
+	}
+
+	[Fact]
+	public void Opening_third_tap_loads_st1()
+	{
+		Play.Load("Opening");
+		Play.Tap("Page");
+		Play.Tap("Page");
+		Assert.Equal("Opening", Application.loadedLevelName);
+		Play.Tap("Page");
+		Assert.Equal("st1", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void Ending_fourth_tap_loads_Result()
+	{
+		Play.Load("Ending");
+		for (int i = 0; i < 3; i++) Play.Tap("Page");
+		Assert.Equal("Ending", Application.loadedLevelName);
+		Play.Tap("Page");
+		Assert.Equal("Result", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void MoviePopUp_card_get_shows_card_1_then_card_2()
+	{
+		Play.Load("Title");
+		Play.Tap("btn_cardget");
+		Assert.True(Active("picture_up_1"));
+		Assert.Equal("movie_card_1", Host.Get("picture_1").GetComponent<tk2dSprite>().spriteName);
+
+		Play.Tap("PictureUpClose");
+		Play.Tap("btn_cardget");
+		Assert.True(Active("picture_up_2"));
+		Assert.False(Active("picture_up_1"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Card2"));
+	}
+}
