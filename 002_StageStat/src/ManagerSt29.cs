@@ -74,10 +74,10 @@ public class ManagerSt29 : MonoBehaviour {
 		if(clip.name == "Cat38"){
 			tk2dSpriteAnimationFrame frame = clip.GetFrame(frameNo);
 			if (frame.eventInfo == "Push"){
-				CatAnime[2].collider.enabled = false;
+				CatAnime[3].collider.enabled = false;
 			}
 			if (frame.eventInfo == "PushEnd"){
-				CatAnime[2].collider.enabled = true;
+				CatAnime[3].collider.enabled = true;
 			}
 		}
 	}

@@ -130,7 +130,7 @@ public class ManagerSt30 : MonoBehaviour {
 			MilkInFlg = true;
 			MilkUseFlg = false;
 			MilkUpFlg = false;
-			IM.UseItemViewDisable("st12_milk_up");
+			IM.UseItemViewDisable("st30_juice");
 		}
 	}
 	void BtnUp(int Num) {

@@ -182,8 +182,6 @@ private int ScreenCnt = 1;
 			default:
 				break;
 		}
-				// The bottom-row slots keep their names from this phase into the next, so the next
-				// answer needs the cats rearranged.
 				if(CatCheckName[4] == "Cat10" && CatCheckName[5] == "Cat4" && CatCheckName[6] == "Cat9")
 				{
 						for(int i = 0;i<CatObj.Length;i++)
@@ -232,32 +230,28 @@ private int ScreenCnt = 1;
 
 	public void CatNameOut(string ShelfName)
 	{
-		// Names here are Shelf1 to Shelf8, not the ShelfN_M names CatNameIn uses.
 		switch(ShelfName)
 		{
-			case "Shelf1":
+			case "Shelf1_1":
 			CatCheckName[0] = string.Empty;
 				break;
-			case "Shelf2":
+			case "Shelf2_1":
 			CatCheckName[1] = string.Empty;
 				break;
-			case "Shelf3":
+			case "Shelf3_1":
 			CatCheckName[2] = string.Empty;
 				break;
-			case "Shelf4":
+			case "Shelf4_1":
 			CatCheckName[3] = string.Empty;
 				break;
-			case "Shelf5":
+			case "Shelf1_2":
 			CatCheckName[4] = string.Empty;
 				break;
-			case "Shelf6":
+			case "Shelf2_2":
 			CatCheckName[5] = string.Empty;
 				break;
-			case "Shelf7":
+			case "Shelf3_2":
 			CatCheckName[6] = string.Empty;
-				break;
-			case "Shelf8":
-			CatCheckName[7] = string.Empty;
 				break;
 			default:
 				break;
