@@ -217,6 +217,7 @@ namespace UnityEngine
 
 		static void MessageWith(GameObject go, string name, object arg)
 		{
+			if (!go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToList())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
