@@ -170,4 +170,12 @@ public class RuleTests : GameFixture
 		Assert.True(am.BigBannerVisible);
 		Assert.False(am.BannerVisible || am.Banner2Visible || am.Banner3Visible || am.IconVisible);
 	}
+
+	[Fact]
+	public void The_tool_area_sits_on_the_top_of_the_bottom_banner()
+	{
+		Stage("adon");
+		float bannerTop = Host.Get("NendAdBanner").renderer.bounds.max.y;
+		Assert.Equal(bannerTop + 50, Host.Get("Toolarea").transform.position.y);
+	}
 }

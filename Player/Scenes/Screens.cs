@@ -90,6 +90,7 @@ public static partial class Scenes
 		ss.DirBtn[1].gameObject.Inactive();
 		Kit.Bare("UiManager").Add<UiManager>();
 		Kit.Obj("btn_home", null, -260, 440);
+		Bars();
 	}
 
 	static void Collection()

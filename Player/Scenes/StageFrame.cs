@@ -38,6 +38,21 @@ public static partial class Scenes
 		return am;
 	}
 
+	/// <summary>The ad bar: BarManager lays the tool bar and the ad views out around the bottom banner.</summary>
+	public static BarManager Bars()
+	{
+		BarManager bar = Kit.Bare("BarManager").Add<BarManager>();
+		Kit.Sprite("NendAdBanner", "", null, 0, -455).gameObject.Untappable().Size(320, 50);
+		bar.BottomBar = Kit.Ui("BottomBar");
+		bar.Toolarea = Kit.Ui("Toolarea").Size(640, 100);
+		bar.Toolarea.Add<ToolArea>();
+		bar.AdViewTop = Kit.Ui("AdViewTop");
+		bar.AdViewBottom = Kit.Ui("AdViewBottom");
+		bar.AdWebViewIcon = Kit.Ui("AdWebViewIcon");
+		foreach (GameObject view in new[] { bar.AdViewTop, bar.AdViewBottom, bar.AdWebViewIcon }) view.Add<AdViewStandIn>();
+		return bar;
+	}
+
 	/// <summary>The stage frame; itemNames are the sprite names of Item1, Item2, ... of this stage.</summary>
 	public static StageParts Frame(params string[] itemNames)
 	{
@@ -49,6 +64,7 @@ public static partial class Scenes
 		cam.Add<Camera>();
 
 		Ads();
+		Bars();
 
 		Kit.Bare("StageManager").Add<StageManager>();
 
