@@ -26,6 +26,17 @@ public class GameFixture : IDisposable
 	public void Dispose() { File.Delete(prefs); }
 
 	public static string Pref(string key) { return PlayerPrefs.GetString(key); }
+
+	public static string Sprite(string name) { return Host.Get(name).GetComponent<tk2dSprite>().spriteName; }
+
+	/// <summary>With the door's lamp lit, opens the door and taps the clear object.</summary>
+	public static void Clear()
+	{
+		Assert.Equal("lamp_ok", Sprite("DoorLamp"));
+		Play.Tap("DoorClose");
+		Play.Wait(2);
+		Play.Tap("ClearObj");
+	}
 }
 
 [CollectionDefinition("game", DisableParallelization = true)]

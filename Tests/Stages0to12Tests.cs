@@ -33,14 +33,6 @@ public class Stages0to12Tests : GameFixture
 		}
 	}
 
-	/// <summary>Opens the door and taps the clear object.</summary>
-	static void Clear()
-	{
-		Play.Tap("DoorClose");
-		Play.Wait(2);
-		Play.Tap("ClearObj");
-	}
-
 	static void PlayAndClear(int stage)
 	{
 		Play.Load("st" + stage);
@@ -49,7 +41,6 @@ public class Stages0to12Tests : GameFixture
 	}
 
 	static GameObject Obj(string name) { return Host.Get(name); }
-	static string SpriteOf(string name) { return Obj(name).GetComponent<tk2dSprite>().spriteName; }
 
 	[Theory]
 	[InlineData(1, "Cat2")]
@@ -83,12 +74,12 @@ public class Stages0to12Tests : GameFixture
 	{
 		Play.Load("st" + stage);
 		Play.Tap("OkBtn");
-		Assert.Equal("lamp_no", SpriteOf("DoorLamp"));
+		Assert.Equal("lamp_no", Sprite("DoorLamp"));
 		Assert.False(Obj("OkBtn").collider.enabled);
 		Play.Wait(lockSeconds + 0.1f);
 		Assert.True(Obj("OkBtn").collider.enabled);
 		Solve(stage);
-		Assert.Equal("lamp_ok", SpriteOf("DoorLamp"));
+		Assert.Equal("lamp_ok", Sprite("DoorLamp"));
 	}
 
 	[Fact]
@@ -132,20 +123,20 @@ public class Stages0to12Tests : GameFixture
 		Play.Load("st5");
 		Play.Tap("Item1");
 		Play.Tap("Item2");
-		Assert.Equal("st5_foxtail1", SpriteOf("UseItem1"));
+		Assert.Equal("st5_foxtail1", Sprite("UseItem1"));
 		Assert.False(Obj("Item1").renderer.enabled);
 		Play.Tap("UseItem1");
-		Assert.Equal("item_box_on", SpriteOf("UseItemBox1"));
+		Assert.Equal("item_box_on", Sprite("UseItemBox1"));
 		// Another slot does not take a tap while slot 1 is highlighted.
 		Play.Tap("UseItem2");
-		Assert.Equal("item_box", SpriteOf("UseItemBox2"));
-		Assert.Equal("item_box_on", SpriteOf("UseItemBox1"));
+		Assert.Equal("item_box", Sprite("UseItemBox2"));
+		Assert.Equal("item_box_on", Sprite("UseItemBox1"));
 		// A name no slot holds changes nothing.
 		Obj("ItemManager").GetComponent<ItemManager>().UseItemViewDisable("st5_foxtail3");
 		Assert.True(Obj("UseItem1").renderer.enabled && Obj("UseItem2").renderer.enabled);
 		Play.Tap("Pot");
 		Assert.False(Obj("UseItem1").renderer.enabled);
-		Assert.Equal("item_box", SpriteOf("UseItemBox1"));
+		Assert.Equal("item_box", Sprite("UseItemBox1"));
 		Assert.True(Obj("UseItem2").collider.enabled);
 	}
 
@@ -157,7 +148,7 @@ public class Stages0to12Tests : GameFixture
 		Assert.False(Obj("Basket").collider.enabled);
 		// What the basket would hand out next; stages 0-12 have no fifth Item<N> to tap.
 		Obj("ItemManager").SendMessage("ItemGet", 5);
-		for (int i = 1; i <= 4; i++) Assert.Equal("st6_apple" + i, SpriteOf("UseItem" + i));
+		for (int i = 1; i <= 4; i++) Assert.Equal("st6_apple" + i, Sprite("UseItem" + i));
 	}
 
 	[Fact]

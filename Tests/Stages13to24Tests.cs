@@ -9,17 +9,6 @@ public class Stages13to24Tests : GameFixture
 		foreach (string n in names) Play.Tap(n);
 	}
 
-	static string Sprite(string name) { return Host.Get(name).GetComponent<tk2dSprite>().spriteName; }
-
-	/// <summary>The door is unlocked: opens it and taps the clear object.</summary>
-	static void Clear()
-	{
-		Assert.Equal("lamp_ok", Sprite("DoorLamp"));
-		Play.Tap("DoorClose");
-		Play.Wait(2);
-		Play.Tap("ClearObj");
-	}
-
 	/// <summary>Tilts the vacuum of stage 22 along x for 0.4 s, then brakes it for 0.4 s.</summary>
 	static void Push(float x)
 	{

@@ -4,18 +4,7 @@ using Xunit;
 [Collection("game")]
 public class Stages25to35Tests : GameFixture
 {
-	static string Lamp() { return Host.Get("DoorLamp").GetComponent<tk2dSprite>().spriteName; }
-
 	static bool ColliderOn(string name) { return Host.Get(name).collider.enabled; }
-
-	/// <summary>With the lamp lit, opens the door and taps the clear object.</summary>
-	static void Clear()
-	{
-		Assert.Equal("lamp_ok", Lamp());
-		Play.Tap("DoorClose");
-		Play.Wait(2);
-		Play.Tap("ClearObj");
-	}
 
 	static void Taps(string name, int n)
 	{
@@ -150,9 +139,9 @@ public class Stages25to35Tests : GameFixture
 		Play.Wait(0.6f);
 		Assert.False(Host.Get("ErrorLamp1").renderer.enabled);
 		Assert.True(ColliderOn("OkBtn"));
-		Assert.Equal("lamp_no", Lamp());
+		Assert.Equal("lamp_no", Sprite("DoorLamp"));
 		Code29();
-		Assert.Equal("lamp_ok", Lamp());
+		Assert.Equal("lamp_ok", Sprite("DoorLamp"));
 	}
 
 	[Fact]
@@ -175,7 +164,7 @@ public class Stages25to35Tests : GameFixture
 	{
 		Play.Load("st30");
 		JuiceInDish();
-		Assert.Equal("lamp_no", Lamp());
+		Assert.Equal("lamp_no", Sprite("DoorLamp"));
 		Swings();
 		Clear();
 		Assert.Equal("Clear", Pref("ClearStage30"));
@@ -205,7 +194,7 @@ public class Stages25to35Tests : GameFixture
 	{
 		Play.Load("st31");
 		Shelve("", "Cat1", "Cat5", "Cat4", "Cat8", "Cat6", "Cat2", "Cat3", "Cat7");
-		Assert.Equal("lamp_no", Lamp());
+		Assert.Equal("lamp_no", Sprite("DoorLamp"));
 		Play.Tap("DoorClose");
 		Play.Wait(2);
 		Assert.False(ColliderOn("ClearObj"));
