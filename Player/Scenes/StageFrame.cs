@@ -57,12 +57,8 @@ public static partial class Scenes
 	public static StageParts Frame(params string[] itemNames)
 	{
 		StageParts s = new StageParts();
-		int stageNo = int.Parse(Application.loadedLevelName.Substring(2));
 
-		GameObject cam = Kit.Bare("Main Camera");
-		cam.tag = "MainCamera";
-		cam.Add<Camera>();
-
+		MainCamera();
 		Ads();
 		Bars();
 
