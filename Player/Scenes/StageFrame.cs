@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>The objects every stage scene holds, and the handles a stage builder wires to.</summary>
@@ -118,6 +119,59 @@ public static partial class Scenes
 
 		// Last, so that the stage manager starts after the door it reports to.
 		s.Manager = Kit.Bare("Manager");
+		return s;
+	}
+
+	/// <summary>Sprites name1..nameN; state (Kit.Untappable, Kit.Hidden) gives their start state,
+	/// none leaves them tappable.</summary>
+	public static tk2dSprite[] Sprites(string name, string sprite, GameObject parent, int count, Func<GameObject, GameObject> state = null)
+	{
+		tk2dSprite[] a = new tk2dSprite[count];
+		for (int i = 0; i < count; i++)
+		{
+			a[i] = Kit.Sprite(name + (i + 1), sprite, parent);
+			if (state != null) state(a[i].gameObject);
+		}
+		return a;
+	}
+
+	public static GameObject[] Objs(string name, GameObject parent, int count)
+	{
+		GameObject[] a = new GameObject[count];
+		for (int i = 0; i < count; i++) a[i] = Kit.Obj(name + (i + 1), parent);
+		return a;
+	}
+
+	/// <summary>A cat whose clip raises "Push" on frame 1 and "PushEnd" on frame 4.</summary>
+	public static tk2dSpriteAnimator PushCat(string name, GameObject parent, string clip)
+	{
+		return Kit.Animator(name, parent, Kit.Clip(clip, 10, 6, 1, "Push", 4, "PushEnd"));
+	}
+
+	/// <summary>The dial lock of the code stages: UpBtn/DownBtn per digit, the digit sprites
+	/// (and their small copies in the room), two error lamps, two OK lamps and the OK button.</summary>
+	public static void Dials(object m, GameObject parent, int digits, string digit0)
+	{
+		GameObject[] up = new GameObject[digits], down = new GameObject[digits];
+		for (int i = 0; i < digits; i++)
+		{
+			up[i] = Kit.Obj("UpBtn" + (i + 1), parent);
+			down[i] = Kit.Obj("DownBtn" + (i + 1), parent);
+		}
+		Kit.Set(m, "UpBtnObj", up);
+		Kit.Set(m, "DownbtnObj", down);
+		Kit.Set(m, "TextSprite", Sprites("Text", digit0, parent, digits, Kit.Untappable));
+		Kit.Set(m, "TextSSSprite", Sprites("TextSS", digit0, parent, digits, Kit.Untappable));
+		Kit.Set(m, "ErrorLampSprite", Sprites("ErrorLamp", "lamp_error", parent, 2, Kit.Hidden));
+		Kit.Set(m, "OkLampSprite", Sprites("OkLamp", "lamp_ok", parent, 2, Kit.Hidden));
+		Kit.Set(m, "OKBtnSprite", Kit.Sprite("OkBtn", "ok_btn", parent));
+	}
+
+	/// <summary>A sprite the scene saved with renderer and collider off.</summary>
+	public static tk2dSprite HiddenSprite(string name, string sprite = "", GameObject parent = null)
+	{
+		tk2dSprite s = Kit.Sprite(name, sprite, parent);
+		s.gameObject.Hidden();
 		return s;
 	}
 }

@@ -2,37 +2,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	/// <summary>The code panel of the dial stages (14, 18, 21, 23, 24): UpBtn/DownBtn 1..n, the digits
-	/// and their close-up copies, two error and two OK lamps (hidden) and the OK button.</summary>
-	static void Dials(MonoBehaviour m, int n, string firstSprite)
-	{
-		GameObject[] up = new GameObject[n], down = new GameObject[n];
-		tk2dSprite[] text = new tk2dSprite[n], textSS = new tk2dSprite[n];
-		for (int i = 0; i < n; i++)
-		{
-			up[i] = Kit.Obj("UpBtn" + (i + 1));
-			down[i] = Kit.Obj("DownBtn" + (i + 1));
-			text[i] = Kit.Sprite("Text" + (i + 1), firstSprite);
-			textSS[i] = Kit.Sprite("TextSS" + (i + 1), firstSprite);
-			text[i].gameObject.Untappable();
-			textSS[i].gameObject.Untappable();
-		}
-		Kit.Set(m, "UpBtnObj", up);
-		Kit.Set(m, "DownbtnObj", down);
-		Kit.Set(m, "TextSprite", text);
-		Kit.Set(m, "TextSSSprite", textSS);
-		Kit.Set(m, "ErrorLampSprite", new[] { HiddenSprite("ErrorLamp1"), HiddenSprite("ErrorLamp2") });
-		Kit.Set(m, "OkLampSprite", new[] { HiddenSprite("OkLamp1"), HiddenSprite("OkLamp2") });
-		Kit.Set(m, "OKBtnSprite", Kit.Sprite("OkBtn", "btn_ok"));
-	}
-
-	static tk2dSprite HiddenSprite(string name, string sprite = "", GameObject parent = null)
-	{
-		tk2dSprite s = Kit.Sprite(name, sprite, parent);
-		s.gameObject.Hidden();
-		return s;
-	}
-
 	static void st13()
 	{
 		StageParts s = Frame();
@@ -52,7 +21,7 @@ public static partial class Scenes
 	{
 		StageParts s = Frame();
 		ManagerSt14 m = s.Stage<ManagerSt14>();
-		Dials(m, 4, "st9_no_0");
+		Dials(m, null, 4, "st9_no_0");
 		Kit.Obj("PhoneUp");
 		m.ScreenSprite = Kit.Sprite("PhoneScreen", "st14_screen1");
 		m.ScreenSprite.gameObject.Untappable();
@@ -121,7 +90,7 @@ public static partial class Scenes
 		m.RemoconOnObj = Kit.Obj("RemoconOn", remocon).Hidden();
 		m.MoniterObj = new[] { Kit.Obj("Moniter").Untappable().Inactive() };
 		m.RemoconObj = Kit.Obj("Item1");
-		Dials(m, 4, "");
+		Dials(m, null, 4, "");
 		foreach (tk2dSprite t in m.TextSprite) t.color = new Color(1, 0, 17 / 255f);
 		foreach (tk2dSprite t in m.TextSSSprite) t.color = new Color(1, 0, 17 / 255f);
 		m.SecretCatObj = Kit.Obj("SecretCat");
@@ -161,7 +130,7 @@ public static partial class Scenes
 	{
 		StageParts s = Frame();
 		ManagerSt21 m = s.Stage<ManagerSt21>();
-		Dials(m, 4, "st9_no_0");
+		Dials(m, null, 4, "st9_no_0");
 		// The ball rolls with the tilt between x -120 and 160.
 		m.BallObj = Kit.Obj("Ball", null, -120, -200);
 		m.CatAnime = new[] { Kit.Animator("Cat1", null, Kit.Clip("St21Cat1", 10, 6)), Kit.Animator("Cat2", null, Kit.Clip("St21Cat2", 10, 6)) };
@@ -195,7 +164,7 @@ public static partial class Scenes
 	{
 		StageParts s = Frame();
 		ManagerSt23 m = s.Stage<ManagerSt23>();
-		Dials(m, 4, "st23_mark1");
+		Dials(m, null, 4, "st23_mark1");
 		m.BoxCloseObj = Kit.Obj("PresentBoxClose");
 		m.BoxOpenObj = Kit.Obj("PresentBoxOpen").Hidden();
 		// The cake is dragged onto the dish; both need an extent for the overlap.
@@ -218,7 +187,7 @@ public static partial class Scenes
 	{
 		StageParts s = Frame("st24_fish1_up");
 		ManagerSt24 m = s.Stage<ManagerSt24>();
-		Dials(m, 3, "st24_mark1");
+		Dials(m, null, 3, "st24_mark1");
 		m.GetFishObj = Kit.Obj("Item1");
 		Kit.Obj("Dish3");
 		m.CatAnime = new[] { Kit.Animator("Cat1", null, Kit.Clip("St24Cat1", 10, 6)), Kit.Animator("Cat2", null, Kit.Clip("St24Cat2", 10, 6)) };

@@ -11,74 +11,16 @@ static class Parts25
 		return s;
 	}
 
-	/// <summary>A sprite the scene saved with renderer and collider off.</summary>
-	public static tk2dSprite Off(string name, string sprite, GameObject parent)
-	{
-		tk2dSprite s = Kit.Sprite(name, sprite, parent);
-		s.gameObject.Hidden();
-		return s;
-	}
-
-	/// <summary>Tappable sprites named prefix1..prefixN.</summary>
-	public static tk2dSprite[] Sprites(string prefix, string sprite, GameObject parent, int n)
-	{
-		tk2dSprite[] a = new tk2dSprite[n];
-		for (int i = 0; i < n; i++) a[i] = Kit.Sprite(prefix + (i + 1), sprite, parent);
-		return a;
-	}
-
-	public static tk2dSprite[] Pics(string prefix, string sprite, GameObject parent, int n)
-	{
-		tk2dSprite[] a = Sprites(prefix, sprite, parent, n);
-		foreach (tk2dSprite s in a) s.gameObject.Untappable();
-		return a;
-	}
-
-	public static tk2dSprite[] Offs(string prefix, string sprite, GameObject parent, int n)
-	{
-		tk2dSprite[] a = Sprites(prefix, sprite, parent, n);
-		foreach (tk2dSprite s in a) s.gameObject.Hidden();
-		return a;
-	}
-
-	/// <summary>Tappable objects named prefix1..prefixN.</summary>
-	public static GameObject[] Objs(string prefix, GameObject parent, int n)
-	{
-		GameObject[] a = new GameObject[n];
-		for (int i = 0; i < n; i++) a[i] = Kit.Obj(prefix + (i + 1), parent);
-		return a;
-	}
-
 	/// <summary>Objects prefix1..prefixN with renderer and collider off, the first shown when firstShown.</summary>
 	public static GameObject[] Stack(string prefix, GameObject parent, int n, bool firstShown)
 	{
-		GameObject[] a = Objs(prefix, parent, n);
+		GameObject[] a = Scenes.Objs(prefix, parent, n);
 		for (int i = 0; i < n; i++)
 		{
 			a[i].Untappable();
 			if (i > 0 || !firstShown) a[i].renderer.enabled = false;
 		}
 		return a;
-	}
-
-	/// <summary>A tap cat with one clip raising Push and PushEnd.</summary>
-	public static tk2dSpriteAnimator PushCat(string name, GameObject parent, string clip)
-	{
-		return Kit.Animator(name, parent, Kit.Clip(clip, 10, 6, 1, "Push", 4, "PushEnd"));
-	}
-
-	/// <summary>A dial panel: UpBtn1..4, DownBtn1..4, the digits and their close-up copies, two
-	/// error and two OK lamps and the OK button.</summary>
-	public static void Dials(GameObject parent, string digit, out GameObject[] up, out GameObject[] down,
-		out tk2dSprite[] text, out tk2dSprite[] textSS, out tk2dSprite[] error, out tk2dSprite[] ok, out tk2dSprite okBtn)
-	{
-		up = Objs("UpBtn", parent, 4);
-		down = Objs("DownBtn", parent, 4);
-		text = Pics("Text", digit, parent, 4);
-		textSS = Pics("TextSS", digit, parent, 4);
-		error = Offs("ErrorLamp", "lamp_error", parent, 2);
-		ok = Offs("OkLamp", "lamp_ok", parent, 2);
-		okBtn = Kit.Sprite("OkBtn", "ok_btn", parent);
 	}
 }
 
@@ -92,13 +34,13 @@ public static partial class Scenes
 		ManagerSt25 m = s.Stage<ManagerSt25>();
 		Kit.Obj("Window", s.Bg1);
 		m.WindowBgSprite = Parts25.Pic("WindowBg", "st25_view1", s.Bg1);
-		m.CurtainSprite = Parts25.Pics("Curtain", "st25_curtain_close", s.Bg1, 2);
+		m.CurtainSprite = Sprites("Curtain", "st25_curtain_close", s.Bg1, 2, Kit.Untappable);
 		m.DarkBgSprite = Parts25.Pic("DarkBg", "st25_dark", s.Bg1);
 		m.DarkBgSprite.color = new Color(0, 0, 0, 0.8235294f);
 		m.ThunderObj = Kit.Obj("Thunder", s.Bg1).Hidden();
-		m.UpNumSprite = Parts25.Offs("UpNum", "st25_num", s.Bg1, 3);
-		m.NumSprite = Parts25.Sprites("Num", "st9_no_0", s.Bg1, 3);
-		m.OkLampSprite = Parts25.Off("OkLamp", "lamp_ok", s.Bg1);
+		m.UpNumSprite = Sprites("UpNum", "st25_num", s.Bg1, 3, Kit.Hidden);
+		m.NumSprite = Sprites("Num", "st9_no_0", s.Bg1, 3);
+		m.OkLampSprite = HiddenSprite("OkLamp", "lamp_ok", s.Bg1);
 		m.BoardSSObj = Kit.Obj("BoardSS", s.Bg1).Untappable();
 		m.BreakerObj = Kit.Obj("Breaker", s.Bg1).Untappable();
 		m.BreakerLeverObj = Kit.Obj("BreakerLever", m.BreakerObj);
@@ -118,8 +60,8 @@ public static partial class Scenes
 		m.Cushion1Obj = Parts25.Stack("Cushion1_", s.Bg1, 5, true);
 		m.Cushion2Obj = Parts25.Stack("Cushion2_", s.Bg1, 5, true);
 		m.Cushion3Obj = Parts25.Stack("Cushion3_", s.Bg1, 3, true);
-		m.BombSprite = Parts25.Off("Bomb", "st26_bomb", s.Bg1);
-		m.SwitchSprite = Parts25.Sprites("Switch", "st26_switch", s.Bg1, 3);
+		m.BombSprite = HiddenSprite("Bomb", "st26_bomb", s.Bg1);
+		m.SwitchSprite = Sprites("Switch", "st26_switch", s.Bg1, 3);
 	}
 
 	// A box slides on a rail (BoxMove, local y 340, x 0..640) until it meets CatBoxIn under the
@@ -135,7 +77,7 @@ public static partial class Scenes
 		place.MG27 = m;
 		place.BM = box;
 		m.CatSprite = Kit.Sprite("Cat1", "cat26_1", s.Bg1);
-		m.CatObj = new[] { m.CatSprite.gameObject, Parts25.Off("CatInBox", "cat26_2", s.Bg1).gameObject };
+		m.CatObj = new[] { m.CatSprite.gameObject, HiddenSprite("CatInBox", "cat26_2", s.Bg1).gameObject };
 	}
 
 	// Two cats roll six yarn balls in turn (cat 2 first, 3 seconds a roll); the last shows the key.
@@ -156,10 +98,9 @@ public static partial class Scenes
 	{
 		StageParts s = Frame();
 		ManagerSt29 m = s.Stage<ManagerSt29>();
-		Parts25.Dials(s.Bg1, "st29_switch1", out m.UpBtnObj, out m.DownbtnObj, out m.TextSprite, out m.TextSSSprite,
-			out m.ErrorLampSprite, out m.OkLampSprite, out m.OKBtnSprite);
-		m.CatAnime = new[] { Parts25.PushCat("Cat1", s.Bg1, "Cat13"), Parts25.PushCat("Cat2", s.Bg1, "Cat39"),
-			Parts25.PushCat("Cat3", s.Bg1, "Cat30"), Parts25.PushCat("Cat4", s.Bg1, "Cat38") };
+		Dials(m, s.Bg1, 4, "st29_switch1");
+		m.CatAnime = new[] { PushCat("Cat1", s.Bg1, "Cat13"), PushCat("Cat2", s.Bg1, "Cat39"),
+			PushCat("Cat3", s.Bg1, "Cat30"), PushCat("Cat4", s.Bg1, "Cat38") };
 		m.Cat4Obj = m.CatAnime[3].gameObject.Untappable();
 		m.BoxObj = Kit.Obj("Box", s.Bg1).Untappable();
 	}
@@ -170,8 +111,7 @@ public static partial class Scenes
 	{
 		StageParts s = Frame("st30_juice");
 		ManagerSt30 m = s.Stage<ManagerSt30>();
-		Parts25.Dials(s.Bg1, "st30_0", out m.UpBtnObj, out m.DownbtnObj, out m.TextSprite, out m.TextSSSprite,
-			out m.ErrorLampSprite, out m.OkLampSprite, out m.OKBtnSprite);
+		Dials(m, s.Bg1, 4, "st30_0");
 		m.BoardSSObj = Kit.Obj("BoardSS", s.Bg1).Untappable();
 		m.OpenObj = Kit.Obj("Open", s.Bg1).Untappable();
 		Kit.Obj("Item1", m.OpenObj);
@@ -203,12 +143,12 @@ public static partial class Scenes
 		ManagerSt32 m = s.Stage<ManagerSt32>();
 		m.SwitchSprite = Kit.Sprite("SwitchBase", "st32_switch_off", s.Bg1);
 		m.BlkBgObj = Kit.Obj("BlkBg", s.Bg1).Hidden();
-		m.CatObj = new[] { Parts25.Pic("CatPicture1", "st32_cat1", s.Bg1).gameObject, Parts25.Off("CatPicture2", "st32_cat2", s.Bg1).gameObject,
-			Parts25.Off("CatPicture3", "st32_cat3", s.Bg1).gameObject, Parts25.Off("CatPicture4", "st32_cat4", s.Bg1).gameObject };
-		m.PanelSprite = Parts25.Sprites("Panel", "st32_panel_off", s.Bg1, 9);
-		m.PanelSSSprite = Parts25.Pics("PanelSS", "st32_panel_off", s.Bg1, 9);
+		m.CatObj = new[] { Parts25.Pic("CatPicture1", "st32_cat1", s.Bg1).gameObject, HiddenSprite("CatPicture2", "st32_cat2", s.Bg1).gameObject,
+			HiddenSprite("CatPicture3", "st32_cat3", s.Bg1).gameObject, HiddenSprite("CatPicture4", "st32_cat4", s.Bg1).gameObject };
+		m.PanelSprite = Sprites("Panel", "st32_panel_off", s.Bg1, 9);
+		m.PanelSSSprite = Sprites("PanelSS", "st32_panel_off", s.Bg1, 9, Kit.Untappable);
 		m.SecretCatObj = Kit.Obj("SecretCat", s.Bg1).Hidden();
-		m.CatAnime = new[] { Parts25.PushCat("Cat1", s.Bg1, "Cat14"), Kit.Animator("Cat2", s.Bg1),
+		m.CatAnime = new[] { PushCat("Cat1", s.Bg1, "Cat14"), Kit.Animator("Cat2", s.Bg1),
 			Kit.Animator("Cat3", s.Bg1), Kit.Animator("Cat4", s.Bg1) };
 	}
 
@@ -219,11 +159,11 @@ public static partial class Scenes
 		StageParts s = Frame("st33_ribon1_red", "st33_ribon1_blue", "st33_ribon1_yellow", "st33_ribon1_green");
 		ManagerSt33 m = s.Stage<ManagerSt33>();
 		GameObject meter = s.CloseUp("Panel");
-		m.MeterObj = Parts25.Objs("Memori", meter, 4);
+		m.MeterObj = Objs("Memori", meter, 4);
 		m.MemoriObj = new GameObject[4];
 		for (int i = 0; i < 4; i++) m.MemoriObj[i] = Kit.Obj("Needle" + (i + 1), m.MeterObj[i], 0, -65).Untappable();
-		m.OkLampSprite = Parts25.Off("OkLamp", "lamp_ok", meter);
-		m.ErrorLampSprite = Parts25.Off("ErrorLamp", "lamp_error", meter);
+		m.OkLampSprite = HiddenSprite("OkLamp", "lamp_ok", meter);
+		m.ErrorLampSprite = HiddenSprite("ErrorLamp", "lamp_error", meter);
 		m.BtnObj = Kit.Obj("OkBtn", meter);
 		m.PanelObj = Kit.Obj("Panel", s.Bg1).Untappable();
 		for (int i = 1; i <= 4; i++) Kit.Obj("Item" + i, s.Bg1);
@@ -235,7 +175,7 @@ public static partial class Scenes
 		{
 			m.CatSpriteAnime[i] = Kit.Animator("Cat" + (i + 1), s.Bg1);
 			m.CatSprite[i] = m.CatSpriteAnime[i].GetComponent<tk2dSprite>();
-			m.DropRibbonSprite[i] = Parts25.Off("DropRibbon" + (i + 1), "", s.Bg1);
+			m.DropRibbonSprite[i] = HiddenSprite("DropRibbon" + (i + 1), "", s.Bg1);
 			m.RibbonAnime[i] = m.DropRibbonSprite[i].gameObject.Add<Animation>();
 		}
 		m.RibbonObj = Parts25.Stack("Ribbon", s.Bg1, 4, false);
@@ -247,8 +187,8 @@ public static partial class Scenes
 	{
 		StageParts s = Frame();
 		ManagerSt34 m = s.Stage<ManagerSt34>();
-		m.PanelObj = Parts25.Objs("Panel", s.Bg1, 4);
-		m.SwitchSprite = Parts25.Pics("Switch", "st34_switch3", s.Bg1, 4);
+		m.PanelObj = Objs("Panel", s.Bg1, 4);
+		m.SwitchSprite = Sprites("Switch", "st34_switch3", s.Bg1, 4, Kit.Untappable);
 		m.CatName = new[] { "", "", "", "" };
 		m.CushioObj = new GameObject[4];
 		m.CatSpriteAnime = new tk2dSpriteAnimator[4];
