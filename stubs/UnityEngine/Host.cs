@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { go.serial = ++serials; objects.Add(go); }
 		internal static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed).ToList(); }
-		public static IEnumerable<GameObject> AllObjects() { return Live(); }
 
 		/// <summary>The newest object of that name, active or not; the host's way to reach any object.</summary>
 		public static GameObject Get(string name)
@@ -454,7 +453,6 @@ namespace UnityEngine
 		{
 			if (mouseDownTarget) MessageWith(mouseDownTarget, "OnMouseUp", null);
 			mouseDownTarget = null;
-			Input.up = true;
 		}
 
 		static void Drain()

@@ -73,7 +73,6 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -240,8 +239,7 @@ namespace UnityEngine
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float mass = 1f;
-		public void AddForce(Vector2 force) { if (!isKinematic) velocity = velocity + force * (Time.deltaTime / mass); }
+		public void AddForce(Vector2 force) { if (!isKinematic) velocity = velocity + force * Time.deltaTime; }
 	}
 
 	public sealed class Camera : Behaviour

@@ -23,7 +23,6 @@ namespace UnityEngine
 		static Touch touch;
 		static int touches;
 		static bool down;
-		internal static bool up;
 		public static Vector3 mousePosition { get; private set; }
 		/// <summary>Host side: the device's tilt.</summary>
 		public static Vector3 acceleration { get; set; }
@@ -34,9 +33,8 @@ namespace UnityEngine
 			return touch;
 		}
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
-		internal static void BeginFrame() { touches = 0; down = up = false; }
+		internal static void BeginFrame() { touches = 0; down = false; }
 		internal static void Clear() { BeginFrame(); acceleration = Vector3.zero; }
 		internal static void Press(Vector3 p, TouchPhase phase)
 		{
@@ -131,10 +129,8 @@ namespace UnityEngine
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static bool HasKey(string key) { return All().ContainsKey(key); }
-		public static void DeleteAll() { All().Clear(); if (File.Exists(FilePath)) File.Delete(FilePath); }
 	}
 
 	public sealed class Debug
