@@ -162,4 +162,14 @@ public class Stages0to12Tests : GameFixture
 		Play.Tap("HintCloseBtn");
 		Assert.False(web.visible);
 	}
+
+	[Fact]
+	public void Review_from_the_hint_opens_the_store_and_the_hint_comes_back_reviewed()
+	{
+		PlayerPrefs.SetString("reviewurl", "http://store.example/catroom");
+		Play.Load("st3");
+		Play.Tap("hint_review_pop");
+		Assert.Equal("ReviewOK", Pref("AnswerReview"));
+		Assert.Contains("review=ReviewOK", Obj("webViewObjectMenu").GetComponent<WebViewObject>().url);
+	}
 }

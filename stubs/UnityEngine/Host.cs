@@ -226,6 +226,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>OnApplicationPause to every active behaviour, as when the player leaves or comes back.</summary>
+		public static void Pause(bool paused)
+		{
+			foreach (GameObject go in Live().ToList()) MessageWith(go, "OnApplicationPause", paused);
+		}
+
 		// ---- coroutines and timers ------------------------------------------------------------
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)

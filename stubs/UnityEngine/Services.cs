@@ -57,7 +57,13 @@ namespace UnityEngine
 		internal static string level = "";
 		public static string loadedLevelName { get { return level; } }
 		public static void LoadLevel(string name) { Host.LoadLevel(name); }
-		public static void OpenURL(string url) { Debug.Log("[OpenURL] " + url); }
+		/// <summary>Leaves the game for the browser, and the player comes back: the game pauses and resumes.</summary>
+		public static void OpenURL(string url)
+		{
+			Debug.Log("[OpenURL] " + url);
+			Host.Pause(true);
+			Host.Pause(false);
+		}
 		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static void CaptureScreenshot(string filename) { Debug.Log("[CaptureScreenshot] " + filename); }
 	}
