@@ -148,8 +148,8 @@ public static partial class Scenes
 	{
 		MainCamera();
 		global::Opening o = Kit.Bare("Opening").Add<global::Opening>();
-		o.PictureSprite = Kit.Sprite("OpPicture", "op_pic_1").gameObject.Untappable().GetComponent<tk2dSprite>();
-		o.FontSprite = Kit.Sprite("OpStory", "op_story_1").gameObject.Untappable().GetComponent<tk2dSprite>();
+		o.PictureSprite = Picture("OpPicture", "op_pic_1");
+		o.FontSprite = Picture("OpStory", "op_story_1");
 		Kit.Button(Kit.Obj("Page"), o.gameObject, "SerifuChange");
 	}
 
@@ -157,8 +157,8 @@ public static partial class Scenes
 	{
 		MainCamera();
 		global::Ending e = Kit.Bare("Ending").Add<global::Ending>();
-		e.PictureSprite = Kit.Sprite("EdPicture", "ed_pic_1").gameObject.Untappable().GetComponent<tk2dSprite>();
-		e.FontSprite = Kit.Sprite("EdStory", "ed_story_1").gameObject.Untappable().GetComponent<tk2dSprite>();
+		e.PictureSprite = Picture("EdPicture", "ed_pic_1");
+		e.FontSprite = Picture("EdStory", "ed_story_1");
 		Kit.Button(Kit.Obj("Page"), e.gameObject, "SerifuChange");
 	}
 }

@@ -174,4 +174,24 @@ public static partial class Scenes
 		s.gameObject.Hidden();
 		return s;
 	}
+
+	/// <summary>A sprite that takes no taps (backgrounds, lamps, digits).</summary>
+	public static tk2dSprite Picture(string name, string sprite, GameObject parent = null, float x = 0, float y = 0)
+	{
+		tk2dSprite s = Kit.Sprite(name, sprite, parent, x, y);
+		s.gameObject.Untappable();
+		return s;
+	}
+
+	/// <summary>Objects prefix1..prefixN with renderer and collider off, the first shown when firstShown.</summary>
+	public static GameObject[] Stack(string prefix, GameObject parent, int n, bool firstShown)
+	{
+		GameObject[] a = Objs(prefix, parent, n);
+		for (int i = 0; i < n; i++)
+		{
+			a[i].Untappable();
+			if (i > 0 || !firstShown) a[i].renderer.enabled = false;
+		}
+		return a;
+	}
 }

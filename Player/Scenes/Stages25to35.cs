@@ -1,29 +1,5 @@
 using UnityEngine;
 
-/// <summary>Small makers for the stage 25-35 scenes.</summary>
-static class Parts25
-{
-	/// <summary>A sprite that takes no taps (backgrounds, lamps, digits).</summary>
-	public static tk2dSprite Pic(string name, string sprite, GameObject parent, float x = 0, float y = 0)
-	{
-		tk2dSprite s = Kit.Sprite(name, sprite, parent, x, y);
-		s.gameObject.Untappable();
-		return s;
-	}
-
-	/// <summary>Objects prefix1..prefixN with renderer and collider off, the first shown when firstShown.</summary>
-	public static GameObject[] Stack(string prefix, GameObject parent, int n, bool firstShown)
-	{
-		GameObject[] a = Scenes.Objs(prefix, parent, n);
-		for (int i = 0; i < n; i++)
-		{
-			a[i].Untappable();
-			if (i > 0 || !firstShown) a[i].renderer.enabled = false;
-		}
-		return a;
-	}
-}
-
 public static partial class Scenes
 {
 	// Curtained window, a three-digit board (3,5,8), a breaker that lights the room and shows the
@@ -33,9 +9,9 @@ public static partial class Scenes
 		StageParts s = Frame("key");
 		ManagerSt25 m = s.Stage<ManagerSt25>();
 		Kit.Obj("Window", s.Bg1);
-		m.WindowBgSprite = Parts25.Pic("WindowBg", "st25_view1", s.Bg1);
+		m.WindowBgSprite = Picture("WindowBg", "st25_view1", s.Bg1);
 		m.CurtainSprite = Sprites("Curtain", "st25_curtain_close", s.Bg1, 2, Kit.Untappable);
-		m.DarkBgSprite = Parts25.Pic("DarkBg", "st25_dark", s.Bg1);
+		m.DarkBgSprite = Picture("DarkBg", "st25_dark", s.Bg1);
 		m.DarkBgSprite.color = new Color(0, 0, 0, 0.8235294f);
 		m.ThunderObj = Kit.Obj("Thunder", s.Bg1).Hidden();
 		m.UpNumSprite = Sprites("UpNum", "st25_num", s.Bg1, 3, Kit.Hidden);
@@ -45,7 +21,7 @@ public static partial class Scenes
 		m.BreakerObj = Kit.Obj("Breaker", s.Bg1).Untappable();
 		m.BreakerLeverObj = Kit.Obj("BreakerLever", m.BreakerObj);
 		m.BreakerObj.Inactive();
-		m.CatSprite = Parts25.Pic("Cat", "st25_cat1", s.Bg1);
+		m.CatSprite = Picture("Cat", "st25_cat1", s.Bg1);
 		m.Item1Obj = Kit.Obj("Item1", s.Bg1).Inactive();
 	}
 
@@ -57,9 +33,9 @@ public static partial class Scenes
 		ManagerSt26 m = s.Stage<ManagerSt26>();
 		Kit.Obj("Item1", s.Bg1);
 		m.CatObj = new[] { Kit.Obj("Cat1", s.Bg1), Kit.Obj("Cat2", s.Bg1), Kit.Obj("Cat3", s.Bg1).Untappable() };
-		m.Cushion1Obj = Parts25.Stack("Cushion1_", s.Bg1, 5, true);
-		m.Cushion2Obj = Parts25.Stack("Cushion2_", s.Bg1, 5, true);
-		m.Cushion3Obj = Parts25.Stack("Cushion3_", s.Bg1, 3, true);
+		m.Cushion1Obj = Stack("Cushion1_", s.Bg1, 5, true);
+		m.Cushion2Obj = Stack("Cushion2_", s.Bg1, 5, true);
+		m.Cushion3Obj = Stack("Cushion3_", s.Bg1, 3, true);
 		m.BombSprite = HiddenSprite("Bomb", "st26_bomb", s.Bg1);
 		m.SwitchSprite = Sprites("Switch", "st26_switch", s.Bg1, 3);
 	}
@@ -86,10 +62,10 @@ public static partial class Scenes
 		StageParts s = Frame("key");
 		ManagerSt28 m = s.Stage<ManagerSt28>();
 		m.CatAnime = new[] { Kit.Animator("Cat1", s.Bg1), Kit.Animator("Cat2", s.Bg1) };
-		GameObject[] balls = Parts25.Stack("Ball", s.Bg1, 6, true);
+		GameObject[] balls = Stack("Ball", s.Bg1, 6, true);
 		m.BallAnime = new Animation[6];
 		for (int i = 0; i < 6; i++) m.BallAnime[i] = balls[i].Add<Animation>();
-		m.WollObj = Parts25.Stack("Wool", s.Bg1, 6, false);
+		m.WollObj = Stack("Wool", s.Bg1, 6, false);
 		m.Item1Obj = Kit.Obj("Item1", s.Bg1).Inactive();
 	}
 
@@ -143,7 +119,7 @@ public static partial class Scenes
 		ManagerSt32 m = s.Stage<ManagerSt32>();
 		m.SwitchSprite = Kit.Sprite("SwitchBase", "st32_switch_off", s.Bg1);
 		m.BlkBgObj = Kit.Obj("BlkBg", s.Bg1).Hidden();
-		m.CatObj = new[] { Parts25.Pic("CatPicture1", "st32_cat1", s.Bg1).gameObject, HiddenSprite("CatPicture2", "st32_cat2", s.Bg1).gameObject,
+		m.CatObj = new[] { Picture("CatPicture1", "st32_cat1", s.Bg1).gameObject, HiddenSprite("CatPicture2", "st32_cat2", s.Bg1).gameObject,
 			HiddenSprite("CatPicture3", "st32_cat3", s.Bg1).gameObject, HiddenSprite("CatPicture4", "st32_cat4", s.Bg1).gameObject };
 		m.PanelSprite = Sprites("Panel", "st32_panel_off", s.Bg1, 9);
 		m.PanelSSSprite = Sprites("PanelSS", "st32_panel_off", s.Bg1, 9, Kit.Untappable);
@@ -178,7 +154,7 @@ public static partial class Scenes
 			m.DropRibbonSprite[i] = HiddenSprite("DropRibbon" + (i + 1), "", s.Bg1);
 			m.RibbonAnime[i] = m.DropRibbonSprite[i].gameObject.Add<Animation>();
 		}
-		m.RibbonObj = Parts25.Stack("Ribbon", s.Bg1, 4, false);
+		m.RibbonObj = Stack("Ribbon", s.Bg1, 4, false);
 	}
 
 	// Four switches send cats walking to four cushions (CatCushionIn reports what touches each);
@@ -229,6 +205,6 @@ public static partial class Scenes
 		m.Item1Obj = Kit.Obj("Item1", s.Bg1).Hidden();
 		m.SeacretCatObj = Kit.Obj("SecretCat", s.Bg1).Hidden();
 		Kit.Obj("PhoneUp", s.Bg1);
-		m.ScreenUpSprite = Parts25.Pic("PhoneScreen", "st35_screen1", s.Bg1);
+		m.ScreenUpSprite = Picture("PhoneScreen", "st35_screen1", s.Bg1);
 	}
 }
