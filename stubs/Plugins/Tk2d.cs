@@ -12,8 +12,6 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 {
 	public string spriteName = "";
 	public Color color = Color.white;
-	/// <summary>Host side: the untrimmed size of the sprite's art.</summary>
-	public Vector3 untrimmedSize;
 
 	public bool SetSprite(string spriteName)
 	{
@@ -26,7 +24,7 @@ public abstract class tk2dBaseSprite : MonoBehaviour
 		d.name = spriteName;
 		return d;
 	}
-	public Bounds GetUntrimmedBounds() { return new Bounds(Vector3.zero, untrimmedSize); }
+	public Bounds GetUntrimmedBounds() { return renderer != null ? renderer.bounds : new Bounds(); }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }
