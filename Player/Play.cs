@@ -18,11 +18,12 @@ public static class Play
 		Host.SceneBuilder = Scenes.Build;
 	}
 
-	/// <summary>Loads a scene and runs its first frame (Start).</summary>
+	/// <summary>Loads a scene and runs its start-up (Start, then the delayed set-up such as the panels
+	/// that hide themselves), since a player's first touch comes after it.</summary>
 	public static void Load(string scene)
 	{
 		Host.LoadLevel(scene);
-		Host.Frame();
+		Host.Run(0.1f);
 	}
 
 	static GameObject Need(string name)

@@ -124,7 +124,6 @@ public class RuleTests : GameFixture
 		foreach (string mode in new[] { "BannerMode1", "BannerMode2", "IconadMode" }) PlayerPrefs.SetString(mode, "1");
 		PlayerPrefs.SetString("BigBannerMode", bigBannerMode);
 		Play.Load("st1");
-		Play.Wait(0.1f);
 		return Host.Get("Ad").GetComponent<AdManager>();
 	}
 
