@@ -57,6 +57,8 @@ public static class Play
 		if (u != null) b.Append(" uisprite ").Append(u.spriteName).Append(u.enabled ? "" : " (off)").Append(" color ").Append(u.color);
 		UILabel l = go.GetComponent<UILabel>();
 		if (l != null) b.Append(" label \"").Append(l.text).Append("\"").Append(l.enabled ? "" : " (off)");
+		UIAnchor a = go.GetComponent<UIAnchor>();
+		if (a != null) b.Append(" pixelOffset ").Append(a.pixelOffset);
 		if (go.renderer != null) b.Append(" renderer ").Append(go.renderer.enabled ? "on" : "off");
 		if (go.collider != null) b.Append(" collider ").Append(go.collider.enabled ? "on" : "off");
 		if (go.collider2D != null) b.Append(" collider2D ").Append(go.collider2D.enabled ? "on" : "off");

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -63,6 +65,47 @@ public class ScreenTests : GameFixture
 		Play.Tap("btn_right");
 		Assert.False(Active("CatGroupe1"));
 		Assert.True(Active("CatGroupe2"));
+	}
+
+	[Fact]
+	public void StageSelect_tool_bars_sit_the_scaled_banner_height_in_and_toolpos_above_the_footer()
+	{
+		// The device's dpi ratio, as its native side stores it.
+		File.WriteAllText(PlayerPrefs.FilePath, "f\tWebDpiRatio\t2\n");
+		PlayerPrefs.Reload();
+		PlayerPrefs.SetInt("toolpos", 10);
+		Play.Load("StageSelect");
+		Assert.Equal(-480f, Host.Get("FooterBannerBase").transform.position.y);
+		Assert.Equal(-480f + 50 * 2 + 10, Host.Get("BottomToolbar").transform.position.y);
+		Assert.Equal(480f - 50 * 2, Host.Get("TopToolbar").transform.position.y);
+	}
+
+	[Fact]
+	public void Collection_bottom_anchors_sit_the_banner_height_plus_toolpos_or_cursorpos_up()
+	{
+		PlayerPrefs.SetInt("toolpos", 10);
+		PlayerPrefs.SetInt("cursorpos", 20);
+		Play.Load("Collection");
+		Assert.Equal(60f, Host.Get("BottomToolbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
+		Assert.Equal(70f, Host.Get("BottomCursorbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
+	}
+
+	[Fact]
+	public void Collection_TwitterBtn_posts_the_score_and_opens_the_tweet_with_the_server_text()
+	{
+		PlayerPrefs.SetInt("MyScore", 7);
+		Play.Load("Collection");
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Play.Tap("TwitterBtn");
+			Play.Wait(0.5f);
+		}
+		finally { Console.SetOut(console); }
+		Assert.Contains("POST http://game-server.example/prison/twitter/str_a.php com=0 point=7", output.ToString());
+		Assert.Contains("[OpenURL] https://twitter.com/intent/tweet?&text=0+I+escaped+from+the+cat+room%21", output.ToString());
 	}
 
 	[Fact]

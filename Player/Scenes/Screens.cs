@@ -33,6 +33,7 @@ public static partial class Scenes
 		fx.ManSprite = new tk2dSprite[3];
 		for (int i = 0; i < 3; i++) fx.ManSprite[i] = Kit.Sprite("Man" + (i + 1), "title_man_" + (i + 1), null, -200 + 200 * i, 100);
 		fx.EffectFlg = new bool[3];
+		fx.gameObject.Add<DestroyMyself>().TE = fx;
 
 		UiManager um = Kit.Bare("UiManager").Add<UiManager>();
 		Kit.Obj("TitleAdoCollection", null, -400, 300).Hidden();
@@ -91,6 +92,19 @@ public static partial class Scenes
 		Kit.Bare("UiManager").Add<UiManager>();
 		Kit.Obj("btn_home", null, -260, 440);
 		Bars();
+
+		ToolBars();
+		Kit.Sprite("HeaderBannerBase", "").gameObject.Untappable().Size(320, 50);
+		Kit.Bare("ToolBarManager").Add<ToolBarManager>();
+	}
+
+	/// <summary>The footer banner's base and the tool bars that ToolBarManager and UiToolBarManager
+	/// lay out around it.</summary>
+	static void ToolBars()
+	{
+		Kit.Sprite("FooterBannerBase", "").gameObject.Untappable().Size(320, 50);
+		Kit.Ui("BottomToolbar");
+		Kit.Ui("TopToolbar");
 	}
 
 	static void Collection()
@@ -132,6 +146,16 @@ public static partial class Scenes
 		c.UpBgObj.Inactive();
 
 		Kit.Bare("UiManager").Add<UiManager>();
+
+		ToolBars();
+		Kit.Ui("BottomCursorbar");
+		Kit.Bare("BottomToolbarAnchor").Add<UIAnchor>();
+		Kit.Bare("BottomCursorbarAnchor").Add<UIAnchor>();
+		Kit.Bare("UiToolBarManager").Add<UiToolBarManager>();
+		// The share button (NGUI's button message to its own TwitterBtn).
+		GameObject tweet = Kit.Obj("TwitterBtn", null, 0, 440);
+		tweet.Add<TwitterBtn>();
+		Kit.Button(tweet, tweet, "SendTwitterBtn");
 	}
 
 	static void Result()
