@@ -75,9 +75,8 @@ public class ClearObj : MonoBehaviour
 		
 		while (aTime < sec) {
 			aTime += Time.deltaTime / 2f;
-			// Alpha is sec minus elapsed time, so it starts at sec and reaches 0 only when sec is
-			// 1.
-			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+			// Alpha falls from 1 to 0 whatever sec is.
+			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			yield return 0;
 		}
 		

@@ -65,9 +65,9 @@ public class Ending : MonoBehaviour {
             // Halving deltaTime makes the fade last about 2 × sec seconds.
             aTime += Time.deltaTime / 2;
 
-            // Alpha runs from sec down to 0. Example: with sec 1 and 1 s elapsed, aTime is 0.5 and
+            // Alpha runs from 1 down to 0. Example: with sec 1 and 1 s elapsed, aTime is 0.5 and
             // alpha is 0.5.
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 
             yield return 0;
         }

@@ -208,8 +208,8 @@ public class ManagerSt11 : MonoBehaviour
 
 
     /// <summary>
-    /// Time advances at half of deltaTime, so the fade lasts about 2 * sec seconds. Alpha is sec -
-    /// aTime, so it runs from 1 to 0 only when sec is 1. For example, sec 2 starts at alpha 2.
+    /// Time advances at half of deltaTime, so the fade lasts about 2 * sec seconds. Alpha runs from
+    /// 1 to 0 whatever sec is.
     /// </summary>
     public IEnumerator GoAlpha0(tk2dSprite sprite, float sec, System.Action cb)
     {
@@ -218,7 +218,7 @@ public class ManagerSt11 : MonoBehaviour
         while (aTime < sec)
         {
             aTime = aTime + Time.deltaTime / 2;
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
             yield return 0;
         }
 

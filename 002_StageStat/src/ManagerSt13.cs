@@ -149,7 +149,7 @@ public class ManagerSt13 : MonoBehaviour {
         while (aTime < sec)
         {
             aTime = aTime + Time.deltaTime / 2;
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
             yield return 0;
         }
 

@@ -189,7 +189,7 @@ public class ManagerSt14 : MonoBehaviour {
         while (aTime < sec)
         {
             aTime = aTime + Time.deltaTime / 2;
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
             yield return 0;
         }
 

@@ -200,9 +200,8 @@ public class ManagerSt15 : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Time runs at half speed, so a fade takes 2*sec seconds; alpha is sec-aTime, which is only a
-	/// 1-to-0 range when sec is 1 (e.g. sec 2 starts at alpha 2). The callback runs once the loop
-	/// ends.
+	/// Time runs at half speed, so a fade takes 2*sec seconds; alpha runs from 1 to 0 whatever sec
+	/// is. The callback runs once the loop ends.
 	/// </summary>
 	public IEnumerator GoAlpha0(tk2dSprite sprite, float sec, System.Action cb) {
 		float aTime = 0;
@@ -212,7 +211,7 @@ public class ManagerSt15 : MonoBehaviour {
 			// 加算
 			aTime += Time.deltaTime/2;
 			
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime));
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			
 			yield return 0;
 		}

@@ -206,7 +206,7 @@ public class ManagerSt16 : MonoBehaviour {
 			// 加算
 			aTime += Time.deltaTime/2;
 			
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime));
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			
 			yield return 0;
 		}

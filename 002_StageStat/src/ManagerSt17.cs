@@ -241,7 +241,7 @@ public class ManagerSt17 : MonoBehaviour {
 			// 加算
 			aTime += Time.deltaTime/2;
 			
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime));
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			
 			yield return 0;
 		}

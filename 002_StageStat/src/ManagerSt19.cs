@@ -221,10 +221,10 @@ public class ManagerSt19 : MonoBehaviour {
 		float aTime = 0;
 		
 		while (aTime < sec) {
-			// Time is halved, so a fade of sec seconds lasts about twice that; alpha is sec minus
-			// elapsed and so only matches 0 to 1 when sec is 1.
+			// Time is halved, so a fade of sec seconds lasts about twice that; alpha runs from 1
+			// to 0.
 			aTime += Time.deltaTime / 2;
-			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, sec-aTime );
+			sprite.color = new Color (sprite.color.r, sprite.color.g, sprite.color.b, (sec-aTime)/sec );
 			yield return 0;
 		}
 		if (cb != null)

@@ -290,9 +290,8 @@ public class ManagerSt23 : MonoBehaviour
 		{
 			// Halving deltaTime makes the fade take about twice sec seconds.
 			aTime += Time.deltaTime/2;
-			// Alpha is sec minus elapsed time, so it only runs from 1 to 0 when sec is 1; with sec
-			// 2 it starts near 2.
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+			// Alpha runs from 1 to 0 whatever sec is.
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			yield return 0;
 		}
 		if(cb != null)

@@ -197,7 +197,7 @@ public class ManagerSt26 : MonoBehaviour {
 		float aTime = 0.0f;               	// 時間を初期化.
 		while(aTime < sec) {               	// 何秒間ループするか.
 			aTime += Time.deltaTime/2.0f;	// 経過した時間を足す.
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 			yield return 0;               	// １フレーム毎に Loop.
 		}
 		// The callback runs once, after the loop ends.

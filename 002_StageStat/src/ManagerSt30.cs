@@ -208,12 +208,11 @@ public class ManagerSt30 : MonoBehaviour {
 	*/
 	public IEnumerator GoAlpha0(tk2dSprite sprite, float sec, System.Action cb)
 	{
-		// Time runs at half speed, so the fade lasts 2 * sec seconds; alpha equals sec - aTime, so
-		// it only starts at 1 when sec is 1.
+		// Time runs at half speed, so the fade lasts 2 * sec seconds; alpha runs from 1 to 0.
 		float aTime = 0.0f;
 		while(aTime < sec){
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b, sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b, (sec - aTime) / sec);
 			yield return 0;
 		}
 		if(cb != null) cb();

@@ -202,7 +202,7 @@ public class ManagerSt32 : MonoBehaviour {
 		float aTime = 0.0f;
 		while(aTime < sec){
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b, sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b, (sec - aTime) / sec);
 			yield return 0;
 		}
 		if(cb != null) cb();

@@ -401,11 +401,10 @@ public class ManagerSt33 : MonoBehaviour {
 	public IEnumerator GoAlpha0(tk2dSprite sprite, float sec , System.Action cb){
 		float aTime = 0;
 		while(aTime < sec){
-			// Time advances at half speed, so the fade takes about 2*sec seconds. Alpha is sec -
-			// aTime, so it starts at 1 only when sec is 1. For example, with sec 2 the alpha
-			// starts near 2 and ends near 0.
+			// Time advances at half speed, so the fade takes about 2*sec seconds. Alpha runs
+			// from 1 to 0 whatever sec is.
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b,  sec - aTime);
+			sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b,  (sec - aTime) / sec);
 			yield return 0;
 		}
 		// The callback runs once, after the fade. It may be null.

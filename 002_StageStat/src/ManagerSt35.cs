@@ -279,7 +279,7 @@ private int ScreenCnt = 1;
 		{
 			// Time runs at half speed, so a fade of sec seconds takes about 2 * sec in real time.
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec - aTime) / sec);
 			yield return 0;
 		}
 		if (cb != null) cb();

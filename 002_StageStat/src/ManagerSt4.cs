@@ -104,7 +104,7 @@ int[] LeverCnt = new int[4];
 		while (aTime < sec)
 		{
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec - aTime) / sec);
 			yield return 0;
 		}
 		if (cb != null) cb();

@@ -240,7 +240,7 @@ public GameObject PotObj;
 		while (aTime < sec)
 		{
 			aTime += Time.deltaTime / 2.0f;
-			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec - aTime);
+			sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec - aTime) / sec);
 			yield return 0;
 		}
 		if (cb != null) cb();

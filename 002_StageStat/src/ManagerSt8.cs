@@ -146,7 +146,7 @@ public class ManagerSt8 : MonoBehaviour {
     float aTime = 0;
     while(aTime<sec){
       aTime+=Time.deltaTime/2;
-      sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,sec-aTime);
+      sprite.color = new Color(sprite.color.r,sprite.color.g,sprite.color.b,(sec-aTime)/sec);
       yield return 0;
     }
     if(cb!=null){cb();}

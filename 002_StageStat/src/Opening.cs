@@ -57,8 +57,8 @@ public class Opening : MonoBehaviour {
             // Halving deltaTime makes the fade last about 2 × sec seconds.
             aTime += Time.deltaTime / 2;
 
-            // Alpha falls from sec to 0, so it starts fully opaque only when sec is 1.
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            // Alpha falls from 1 to 0 whatever sec is.
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 
             yield return 0;
         }

@@ -48,7 +48,7 @@ public class ResultManager : MonoBehaviour{
         {
             aTime += Time.deltaTime / 2;
 
-            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+            sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 
             yield return 0;
         }

@@ -128,9 +128,8 @@ public class TitleManager : MonoBehaviour {
 		{
 			// Halving deltaTime makes the fade take twice sec in real seconds.
 			aTime += Time.deltaTime/2;
-			// Alpha is sec minus elapsed, so it starts at sec and goes fully transparent only if
-			// sec is 1 or less.
-			sprite.color = new Color( sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime );
+			// Alpha falls from 1 to 0 whatever sec is.
+			sprite.color = new Color( sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec );
 			yield return 0;
 		}
 		if( cb != null ){

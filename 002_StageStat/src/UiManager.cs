@@ -444,8 +444,8 @@ public class UiManager : MonoBehaviour
 	
 	#region アルファ変化コルーチン
 	/// <summary>
-	/// Time.deltaTime/2 makes the fade take 2*sec seconds. Alpha is sec - aTime, so it starts at
-	/// sec, not 1, and equals 1 only when sec is 1.
+	/// Time.deltaTime/2 makes the fade take 2*sec seconds. Alpha falls from 1 to 0 whatever
+	/// sec is.
 	/// </summary>
 	public IEnumerator GoAlpha0(tk2dSprite sprite,float sec, System.Action cb)
 		{
@@ -453,7 +453,7 @@ public class UiManager : MonoBehaviour
 			while(aTime < sec)
 			{
 				aTime += Time.deltaTime /2;
-				sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, sec - aTime);
+				sprite.color = new Color(sprite.color.r, sprite.color.g, sprite.color.b, (sec - aTime) / sec);
 				yield return 0;
 			}
 		if (cb != null) cb.Invoke();
