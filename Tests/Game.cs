@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using UnityEngine;
@@ -24,6 +25,16 @@ public class GameFixture : IDisposable
 	}
 
 	public void Dispose() { File.Delete(prefs); }
+
+	/// <summary>What the game logs while play runs.</summary>
+	public static List<string> Log(Action play)
+	{
+		List<string> lines = new List<string>();
+		Action<string> sink = Debug.Sink;
+		Debug.Sink = lines.Add;
+		try { play(); } finally { Debug.Sink = sink; }
+		return lines;
+	}
 
 	public static string Pref(string key) { return PlayerPrefs.GetString(key); }
 

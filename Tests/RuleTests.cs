@@ -61,15 +61,6 @@ public class RuleTests : GameFixture
 		return (AudioSource[])typeof(SoundManager).GetField("se_source", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sm);
 	}
 
-	static List<string> Log(Action play)
-	{
-		List<string> lines = new List<string>();
-		Action<string> sink = Debug.Sink;
-		Debug.Sink = lines.Add;
-		try { play(); } finally { Debug.Sink = sink; }
-		return lines;
-	}
-
 	[Fact]
 	public void PlayBGM_starts_the_clip_once_and_leaves_it_playing()
 	{
@@ -102,6 +93,14 @@ public class RuleTests : GameFixture
 		SoundManager sm = Sound();
 		List<string> log = Log(() => { sm.PlayBGM("none"); sm.PlaySE("none"); });
 		Assert.Equal(new[] { "Warning: BGMName \"none\" Not Found", "Warning: SEName \"none\" Not Found" }, log);
+	}
+
+	// ---- ViewIdManagement ----------------------------------------------------------------------
+
+	[Fact]
+	public void Each_view_gets_its_own_id()
+	{
+		Assert.Equal(ViewIdManagement.createViewId() + 1, ViewIdManagement.createViewId());
 	}
 
 	// ---- StageStat.Stage ----------------------------------------------------------------------

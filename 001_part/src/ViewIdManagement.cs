@@ -23,10 +23,10 @@ public class ViewIdManagement
     }
 
     /// <summary>
-    /// Every call resets the counter to 100000 and returns that value.
+    /// Every call returns a new id: 100000, then 100001 and so on.
     /// </summary>
     public static int createViewId()
     {
-        return viewIdCounter = 100000;
+        return viewIdCounter++;
     }
 }
