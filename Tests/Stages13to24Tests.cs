@@ -87,7 +87,7 @@ public class Stages13to24Tests : GameFixture
 			Play.Wait(0.5f);
 		}
 		Taps("Item1", "UseItem1", "DoorClose");
-		Clear();
+		Assert.Single(Log(Clear), "[sound] door-open");
 		Assert.Equal("Clear", Pref("ClearStage16"));
 		Assert.Equal("Get", Pref("Cat12"));
 	}

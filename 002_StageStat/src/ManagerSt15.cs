@@ -93,12 +93,6 @@ public class ManagerSt15 : MonoBehaviour {
 	}
 
 	private void GimmicAction(string GimmicName){
-		//ギミック名がDoorCloseだったら DoorクラスのDoorMoveを実行
-		if(GimmicName == "DoorClose"){
-			// For "DoorClose" both this call and DoorAction below run, so the door gets DoorMove
-			// as well as the key handling.
-			DoorObj.DoorMove();
-		}
 		//ギミック名がGoods1だったら
 		if(GimmicName == "Goods1"){
 		//GoodsUpSprite[0]のGetCurrentSpriteDef().nameをaの変数に代入 

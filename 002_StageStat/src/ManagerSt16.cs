@@ -76,10 +76,6 @@ public class ManagerSt16 : MonoBehaviour {
 	}
 
 	private void GimmicAction(string GimmicName){
-		//ギミック名がDoorCloseだったら DoorクラスのDoorMoveを実行
-		if(GimmicName == "DoorClose"){
-			DoorObj.DoorMove();
-		}
 		//ギミック名がHeadだったら
 		if(GimmicName == "Head"){
 			CatAction(1);

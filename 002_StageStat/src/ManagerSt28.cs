@@ -44,10 +44,6 @@ public class ManagerSt28 : MonoBehaviour {
 
 	void GimmicAction(string GimmicName){
 		if(GimmicName == "DoorClose"){
-			DoorObj.DoorMove();
-		}
-
-		if(GimmicName == "DoorClose"){
 			DoorAction();
 		}
 
