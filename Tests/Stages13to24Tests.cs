@@ -180,6 +180,18 @@ public class Stages13to24Tests : GameFixture
 	}
 
 	[Fact]
+	public void Stage23_cake_on_the_dish_lifts_the_ball_to_local_height_180()
+	{
+		Play.Load("st23");
+		Host.Get("Ball").transform.SetParentLocal(Kit.Bare("Shelf", null, 0, 100).transform);
+		Play.Tap("PresentBoxClose");
+		Play.Drag("Cake", "Dish");
+		Play.Wait(3.5f);
+		Assert.Equal(180f, Host.Get("Ball").transform.localPosition.y);
+		Assert.True(Host.Get("BallString").collider.enabled);
+	}
+
+	[Fact]
 	public void Stage24_code_451_clears()
 	{
 		Play.Load("st24");

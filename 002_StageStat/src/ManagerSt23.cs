@@ -184,7 +184,7 @@ public class ManagerSt23 : MonoBehaviour
 		CakeFireObj.renderer.enabled = true;
 		BallObj.SetActive(true);
 		// The ball moves for 3 seconds to y = 180 in local space, keeping its x and z.
-		Go.to(BallObj.transform, 3f, new GoTweenConfig().position(new Vector3(BallObj.transform.localPosition.x, 180, BallObj.transform.localPosition.z), false)
+		Go.to(BallObj.transform, 3f, new GoTweenConfig().localPosition(new Vector3(BallObj.transform.localPosition.x, 180, BallObj.transform.localPosition.z), false)
 				.onComplete(c => { 
 					StringObj.collider.enabled = true;
 				}));
