@@ -81,13 +81,15 @@ public class ScreenTests : GameFixture
 	}
 
 	[Fact]
-	public void Collection_bottom_anchors_sit_the_banner_height_plus_toolpos_or_cursorpos_up()
+	public void Collection_bottom_anchors_sit_the_scaled_banner_height_plus_toolpos_or_cursorpos_up()
 	{
+		File.WriteAllText(PlayerPrefs.FilePath, "f\tWebDpiRatio\t2\n");
+		PlayerPrefs.Reload();
 		PlayerPrefs.SetInt("toolpos", 10);
 		PlayerPrefs.SetInt("cursorpos", 20);
 		Play.Load("Collection");
-		Assert.Equal(60f, Host.Get("BottomToolbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
-		Assert.Equal(70f, Host.Get("BottomCursorbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
+		Assert.Equal(50f * 2 + 10, Host.Get("BottomToolbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
+		Assert.Equal(50f * 2 + 20, Host.Get("BottomCursorbarAnchor").GetComponent<UIAnchor>().pixelOffset.y);
 	}
 
 	[Fact]

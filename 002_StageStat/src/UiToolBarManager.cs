@@ -28,10 +28,11 @@ public class UiToolBarManager : MonoBehaviour {
 		FooterBannerBase.transform.position = new Vector3(ScreenL_R.x, ScreenL_R.y, FooterBannerBase.transform.position.z);
 		
 		Vector3 BottomToolBar = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*PlayerPrefs.GetFloat("WebDpiRatio"), 0));
-			// The offset is the banner's rendered height plus the user-saved toolpos or cursorpos.
-			// With a 50-high banner and toolpos 10, it is 60.
-			BottomToolBarAnchor.pixelOffset.y = FooterBannerBase.renderer.bounds.max.y - FooterBannerBase.renderer.bounds.min.y + toolBar;
-			BottomCursorBarAnchor.pixelOffset.y = FooterBannerBase.renderer.bounds.max.y - FooterBannerBase.renderer.bounds.min.y + cursorBar;
+			// The offset is the banner's height in screen pixels (its height times WebDpiRatio, as
+			// above) plus the user-saved toolpos or cursorpos. With a 50-high banner, a ratio of 2
+			// and toolpos 10, it is 110.
+			BottomToolBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBar).y + toolBar;
+			BottomCursorBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBar).y + cursorBar;
 
 		Vector3 ScreenTop_LR = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, Screen.height, 0));  // 上 左右
 		TopToolBar.transform.position = new Vector3(ScreenTop_LR.x, ScreenTop_LR.y, TopToolBar.transform.position.z);
