@@ -164,10 +164,14 @@ public class ManagerSt25 : MonoBehaviour
 			}
 			CurtainFlg = false;
 			// Stopping every coroutine also ends the scheduled next flash, and the dark backdrop
-			// is put back in case a flash was cut off.
+			// and the hidden upper numbers are put back in case a flash was cut off.
 			StopAllCoroutines();
 			DarkBgSprite.color = new Color(0, 0, 0, 0.8235294f);
 			ThunderObj.renderer.enabled = false;
+			for (int i = 0; i < UpNumSprite.Length; i++) 
+			{
+				UpNumSprite[i].renderer.enabled = false;
+			}
 		}
 	}
 

@@ -41,10 +41,10 @@ public class ManagerSt7 : MonoBehaviour {
       }
       if(currentFrame.eventInfo=="PushEnd"){
         CatAnime.GetComponent<Collider>().enabled = true;
-        // BasketFlg is never set to true here, so the basket action runs again at every PushEnd.
+        // The basket tips at the first PushEnd only.
         if(BasketFlg==false){
           BasketAction();
-          BasketFlg = false;
+          BasketFlg = true;
         }
       }
     }
