@@ -67,12 +67,17 @@ public class ScreenTests : GameFixture
 		Assert.True(Active("CatGroupe2"));
 	}
 
+	/// <summary>A device's dpi ratio of 2, as its native side stores it.</summary>
+	static void DpiRatio2()
+	{
+		File.WriteAllText(PlayerPrefs.FilePath, "f\tWebDpiRatio\t2\n");
+		PlayerPrefs.Reload();
+	}
+
 	[Fact]
 	public void StageSelect_tool_bars_sit_the_scaled_banner_height_in_and_toolpos_above_the_footer()
 	{
-		// The device's dpi ratio, as its native side stores it.
-		File.WriteAllText(PlayerPrefs.FilePath, "f\tWebDpiRatio\t2\n");
-		PlayerPrefs.Reload();
+		DpiRatio2();
 		PlayerPrefs.SetInt("toolpos", 10);
 		Play.Load("StageSelect");
 		Assert.Equal(-480f, Host.Get("FooterBannerBase").transform.position.y);
@@ -83,8 +88,7 @@ public class ScreenTests : GameFixture
 	[Fact]
 	public void Collection_bottom_anchors_sit_the_scaled_banner_height_plus_toolpos_or_cursorpos_up()
 	{
-		File.WriteAllText(PlayerPrefs.FilePath, "f\tWebDpiRatio\t2\n");
-		PlayerPrefs.Reload();
+		DpiRatio2();
 		PlayerPrefs.SetInt("toolpos", 10);
 		PlayerPrefs.SetInt("cursorpos", 20);
 		Play.Load("Collection");
