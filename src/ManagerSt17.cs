@@ -63,10 +63,10 @@ public class ManagerSt17 : MonoBehaviour {
 					//指を離した位置のxをEndPosに代入
 					EndPos = Input.GetTouch(0).position.x;
 					//最初に触れた位置 - 現段階の触れている位置でこのシーン用にマイナス20以下だったら
-					float AbsPos = TouchPos - EndPos;
+					float SwipeDelta = TouchPos - EndPos;
 					// A rightward swipe of more than 20 screen pixels; e.g. starting at x=100 and
 					// ending at 130 gives -30.
-					if(AbsPos < -20){
+					if(SwipeDelta < -20){
 						TapeCutAction();
 					}
 				}

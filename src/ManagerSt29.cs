@@ -86,15 +86,15 @@ public class ManagerSt29 : MonoBehaviour {
 		if(!BoxFlg){
 			// A tilt must pass ±0.5 on the x axis. Alternating the direction avoids counting one
 			// held tilt twice.
-			float GetX = Input.acceleration.x;
+			float TiltX = Input.acceleration.x;
 			if(!DirFlg){
-				if(GetX>0.5f){
+				if(TiltX>0.5f){
 					DirCnt++;
 					DirFlg = true;
 				}
 			}
 			else if(DirFlg){
-				if(GetX<-0.5f){
+				if(TiltX<-0.5f){
 					DirCnt++;
 					DirFlg = false;
 				}

@@ -11,8 +11,8 @@ using UnityEngine;
 		void Awake(){
 		
 		// toolpos is added to the bottom bar's world y as is. Default 0.
-		int point =PlayerPrefs.GetInt("toolpos",0);
-		int point2 =PlayerPrefs.GetInt("cursorpos",0);
+		int toolPos =PlayerPrefs.GetInt("toolpos",0);
+		int cursorPos =PlayerPrefs.GetInt("cursorpos",0);
 			BottomToolbar=GameObject.Find("BottomToolbar");
 			TopToolBar=GameObject.Find("TopToolbar");
 			FooterBannerBase=GameObject.Find("FooterBannerBase");
@@ -32,7 +32,7 @@ using UnityEngine;
 			Vector3 BtoolbarPos= Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*PlayerPrefs.GetFloat("WebDpiRatio"),0));
 			Vector3 TtoolbarPos= Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width * 0.5f,Screen.height-HeaderBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*PlayerPrefs.GetFloat("WebDpiRatio"),0));
 			// Only y moves; the bottom bar keeps its own x.
-			BottomToolbar.transform.position =new Vector3(BottomToolbar.transform.position.x,BtoolbarPos.y+point,BottomToolbar.transform.position.z);
+			BottomToolbar.transform.position =new Vector3(BottomToolbar.transform.position.x,BtoolbarPos.y+toolPos,BottomToolbar.transform.position.z);
 			TopToolBar.transform.position =new Vector3(TtoolbarPos.x,TtoolbarPos.y,TopToolBar.transform.position.z);
 			
 			Debug.Log(FooterBannerBase.transform.localPosition);

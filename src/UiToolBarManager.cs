@@ -13,8 +13,8 @@ public class UiToolBarManager : MonoBehaviour {
 	private UIAnchor BottomCursorBarAnchor;
 	// Use this for initialization
 	void Awake () {
-		int toolBar = PlayerPrefs.GetInt("toolpos",0);
-		int cursorBar = PlayerPrefs.GetInt("cursorpos",0);
+		int toolPos = PlayerPrefs.GetInt("toolpos",0);
+		int cursorPos = PlayerPrefs.GetInt("cursorpos",0);
 
 		BottomToolbar = GameObject.Find("BottomToolbar");
 		BottomCursorbar = GameObject.Find ("BottomCursorbar");
@@ -27,12 +27,12 @@ public class UiToolBarManager : MonoBehaviour {
 		Vector3 ScreenL_R = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, 0 ,0));
 		FooterBannerBase.transform.position = new Vector3(ScreenL_R.x, ScreenL_R.y, FooterBannerBase.transform.position.z);
 		
-		Vector3 BottomToolBar = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*PlayerPrefs.GetFloat("WebDpiRatio"), 0));
+		Vector3 BottomToolBarPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, FooterBannerBase.GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y*PlayerPrefs.GetFloat("WebDpiRatio"), 0));
 			// The offset is the banner's height in screen pixels (its height times WebDpiRatio, as
 			// above) plus the user-saved toolpos or cursorpos. With a 50-high banner, a ratio of 2
 			// and toolpos 10, it is 110.
-			BottomToolBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBar).y + toolBar;
-			BottomCursorBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBar).y + cursorBar;
+			BottomToolBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBarPos).y + toolPos;
+			BottomCursorBarAnchor.pixelOffset.y = Camera.main.WorldToScreenPoint(BottomToolBarPos).y + cursorPos;
 
 		Vector3 ScreenTop_LR = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width*0.5f, Screen.height, 0));  // 上 左右
 		TopToolBar.transform.position = new Vector3(ScreenTop_LR.x, ScreenTop_LR.y, TopToolBar.transform.position.z);
