@@ -8,10 +8,10 @@ public class BoxMove : MonoBehaviour {
 	/// Cleared by OnMouseUp or by NoDrag, which stops the box from being dragged any further once
 	/// it is placed.
 	/// </summary>
-	private bool Nodrag_flg;
+	private bool Drag_flg;
 	void OnMouseDown(){
-		Nodrag_flg = true;
-		if(Nodrag_flg){
+		Drag_flg = true;
+		if(Drag_flg){
 			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			// Keep the grab offset so the box doesn't jump to centre on the finger. screenPoint.z
 			// preserves the box's depth.
@@ -20,7 +20,7 @@ public class BoxMove : MonoBehaviour {
 	}
 	
 	void OnMouseDrag(){
-		if(Nodrag_flg){
+		if(Drag_flg){
 		// Follow the pointer only while inside x in (0,640) on the y=340 rail. The clamps below
 		// pull it back in.
 		if(transform.localPosition.x >0f){
@@ -48,10 +48,10 @@ public class BoxMove : MonoBehaviour {
 	}
 
 	public void OnMouseUp(){
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 
 	public void NoDrag(){
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 }

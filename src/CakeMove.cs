@@ -7,11 +7,11 @@ public class CakeMove : MonoBehaviour {
 
 	Vector3 screenPoint;
 	Vector3 offset;
-	bool Nodrag_flg = false;
+	bool Drag_flg = false;
 	
 	void OnMouseDown() {
-		Nodrag_flg = true;
-		if(Nodrag_flg){
+		Drag_flg = true;
+		if(Drag_flg){
 			screenPoint = Camera.main.WorldToScreenPoint(gameObject.transform.position);
 			// The offset keeps the object from jumping so its centre sits under the pointer.
 			offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z ));
@@ -20,7 +20,7 @@ public class CakeMove : MonoBehaviour {
 
 
 	void OnMouseDrag() {
-		if(Nodrag_flg){
+		if(Drag_flg){
 			Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 			transform.position = curPosition;
@@ -29,14 +29,14 @@ public class CakeMove : MonoBehaviour {
 
 
 	void OnMouseUp() {
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 
 	/// <summary>
 	/// Stops dragging until the next press.
 	/// </summary>
 	void NoDrag(){
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 
 }

@@ -7,7 +7,7 @@ public class CatMove : MonoBehaviour {
 
     Vector3 screenPoint;
     Vector3 offset;
-    bool Nodrag_flg;
+    bool Drag_flg;
     Vector3 StartPos;
 
 	// Use this for initialization
@@ -17,8 +17,8 @@ public class CatMove : MonoBehaviour {
 	
     void OnMouseDown()
     {
-        Nodrag_flg = true;
-        if (Nodrag_flg)
+        Drag_flg = true;
+        if (Drag_flg)
         {
             screenPoint = Camera.main.WorldToScreenPoint(transform.position);
             // Keeps the offset from the cursor to the object at the object's own screen depth, so
@@ -30,7 +30,7 @@ public class CatMove : MonoBehaviour {
 
     void OnMouseDrag()
     {
-        if (Nodrag_flg)
+        if (Drag_flg)
         {
             Vector3 cursorScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
             Vector3 cursorPosition = Camera.main.ScreenToWorldPoint(cursorScreenPoint) + offset;
@@ -41,7 +41,7 @@ public class CatMove : MonoBehaviour {
 
     void OnMouseUp()
     {
-        Nodrag_flg = false;
+        Drag_flg = false;
         // Only stage st13 snaps the object back to its start position when the mouse is released.
         if (Application.loadedLevelName == "st13")
         {
@@ -51,6 +51,6 @@ public class CatMove : MonoBehaviour {
 
     void NoDrag()
     {
-        Nodrag_flg = false;
+        Drag_flg = false;
     }
 }

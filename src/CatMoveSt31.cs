@@ -9,13 +9,13 @@ public class CatMoveSt31 : MonoBehaviour {
 	private Vector3 screenPoint;
 	private Vector3 offset;
 	
-	private bool Nodrag_flg = false;
+	private bool Drag_flg = false;
 	
 	public string ShelfName;
 	
 	void OnMouseDown (){
-		Nodrag_flg = true;
-		if(Nodrag_flg == true) {
+		Drag_flg = true;
+		if(Drag_flg == true) {
 			screenPoint = Camera.main.WorldToScreenPoint(transform.position);
 			// Keeps the gap between the grab point and the figure's centre so the figure does not
 			// jump to the pointer.
@@ -24,7 +24,7 @@ public class CatMoveSt31 : MonoBehaviour {
 	}
 	
 	void OnMouseDrag (){
-		if(Nodrag_flg == true) {
+		if(Drag_flg == true) {
 			Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
 			transform.position = curPosition;
@@ -32,11 +32,11 @@ public class CatMoveSt31 : MonoBehaviour {
 	}
 	
 	void OnMouseUp () {
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 	
 	void NoDrag () {
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 
 	void OnCollisionEnter(Collision collision) {
@@ -44,35 +44,35 @@ public class CatMoveSt31 : MonoBehaviour {
 		switch (collision.collider.name) {
 		case "Shelf1":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf2":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf3":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf4":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf5":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf6":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf7":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		case "Shelf8":
 			ShelfName = collision.collider.name;
-			Nodrag_flg = false;
+			Drag_flg = false;
 			break;
 		}
 	}

@@ -8,14 +8,14 @@ public class CatMoveSt35 : MonoBehaviour
 {
 	private Vector3 screenPoint;
 	private Vector3 offset;
-	private bool Nodrag_flg;
+	private bool Drag_flg;
 	public string ShelfName;
 
 	private void OnMouseDown()
 	{
 
-		Nodrag_flg = true;
-		if(Nodrag_flg)
+		Drag_flg = true;
+		if(Drag_flg)
 		{
 		screenPoint = Camera.main.WorldToScreenPoint(transform.position);
 		// Offset keeps the grab point under the cursor, so the cat does not jump to centre on the
@@ -26,7 +26,7 @@ public class CatMoveSt35 : MonoBehaviour
 	private void OnMouseDrag()
 	{
 		// Stays false after a shelf hit, so further drag events are ignored until the next press.
-		if(Nodrag_flg)
+		if(Drag_flg)
 		{
 		Vector3 curScreenPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
 			Vector3 curPosition = Camera.main.ScreenToWorldPoint(curScreenPoint) + offset;
@@ -35,11 +35,11 @@ public class CatMoveSt35 : MonoBehaviour
 	}
 	private void OnMouseUp()
 	{
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 	private void NoDrag()
 	{
-		Nodrag_flg = false;
+		Drag_flg = false;
 	}
 
 	void OnCollisionEnter(Collision collision)
@@ -49,31 +49,31 @@ public class CatMoveSt35 : MonoBehaviour
 		{
 		case "Shelf1_1":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf2_1":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf3_1":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf4_1":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf1_2":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf2_2":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 		case "Shelf3_2":
 		ShelfName = collision.collider.name;
-		Nodrag_flg = false;
+		Drag_flg = false;
 			break;
 			default:
 			break;
