@@ -48,8 +48,8 @@ public class BarManager : MonoBehaviour {
 			break;
 		case 1:
 			AdViewTop_pos_z = AdViewTop.transform.position.z;
-			// The Vector2 cast leaves z at 0, so the z saved above is restored afterwards.
-			AdViewTop_pos = Camera.main.ScreenToWorldPoint((Vector2) new Vector2(Screen.width * 0.5f, Screen.height) );
+			// The Vector2 leaves z at 0, so the z saved above is restored afterwards.
+			AdViewTop_pos = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width * 0.5f, Screen.height) );
 			AdViewTop.transform.position = new Vector3( AdViewTop_pos.x, AdViewTop_pos.y,AdViewTop_pos_z );
 			BottomPos = Camera.main.ScreenToWorldPoint(new Vector3( Screen.width * 0.5f, 0,0) );
 			BottomBar.transform.position = new Vector3( BottomPos.x, BottomPos.y,BottomBar.transform.position.z );
@@ -70,7 +70,7 @@ public class BarManager : MonoBehaviour {
 			BottomPos = Camera.main.ScreenToWorldPoint(new Vector3( Screen.width * 0.5f, BottomPos_y,0) );
 			BottomBar.transform.position = new Vector3( BottomPos.x, BottomPos.y + tool_margin,BottomBar.transform.position.z );
 			AdViewTop_pos_z = AdViewTop.transform.position.z;
-			AdViewTop_pos = Camera.main.ScreenToWorldPoint((Vector2) new Vector2(Screen.width * 0.5f, Screen.height) );
+			AdViewTop_pos = Camera.main.ScreenToWorldPoint(new Vector2(Screen.width * 0.5f, Screen.height) );
 			AdViewTop.transform.position = new Vector3( AdViewTop_pos.x, AdViewTop_pos.y,AdViewTop_pos_z );
 			AdViewBottomPos = Camera.main.ScreenToWorldPoint(new Vector3( Screen.width * 0.5f, 0,0) );
 			AdViewBottom.transform.position = new Vector3( AdViewBottomPos.x, AdViewBottomPos.y,AdViewBottom.transform.position.z );

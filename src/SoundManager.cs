@@ -32,7 +32,7 @@ public class SoundManager : Singleton<SoundManager> {
         DontDestroyOnLoad(this.gameObject);
 
         //Creat AudioSource
-        bgm_source = this.gameObject.AddComponent<AudioSource>() as AudioSource;
+        bgm_source = this.gameObject.AddComponent<AudioSource>();
         bgm_source.loop = true;
 
         //Creat SE
@@ -42,7 +42,7 @@ public class SoundManager : Singleton<SoundManager> {
         // that many effects sound at once.
         for (int i = 0; i < se_source.Length; i++)
         {
-            se_source[i] = this.gameObject.AddComponent<AudioSource>() as AudioSource;
+            se_source[i] = this.gameObject.AddComponent<AudioSource>();
         }
     }
 	

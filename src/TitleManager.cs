@@ -42,8 +42,7 @@ public class TitleManager : MonoBehaviour {
 			if( !PlayerPrefs.HasKey( "myHash" ) ){
 				// Random player id kept in PlayerPrefs and reused on later launches; it is drawn
 				// once and never checked for clashes.
-				int register = UnityEngine.Random.Range(111111111,999999999);
-				PlayerPrefs.SetInt( "myHash", register );
+				PlayerPrefs.SetInt( "myHash", UnityEngine.Random.Range(111111111,999999999) );
 			}
 
 			if( !PlayerPrefs.HasKey( "os" ) ){
@@ -55,9 +54,9 @@ public class TitleManager : MonoBehaviour {
 			}
 
 			if( Application.loadedLevelName == "Title" ){
-				int rand2 = UnityEngine.Random.Range(0,100);
-				// About a 10% chance per Title scene start, since rand2 is 0 to 99.
-				if( rand2 < 10 ){
+				int roll = UnityEngine.Random.Range(0,100);
+				// About a 10% chance per Title scene start, since roll is 0 to 99.
+				if( roll < 10 ){
 					NativeAlertObject.ShowAlert("aid=10137");
 				}
 			}
