@@ -132,9 +132,9 @@ public class BtnManager : MonoBehaviour {
 		
 		TempCenterPos = StageSet[0].transform.localPosition;
 
-		ItemSelectMode = 1;
+		ItemSelectMode = StageStat.SelectMode.Multiple;
 		
-		StageStat.Stage.SetStageState(0);
+		StageStat.Stage.SetStageState(StageStat.Stage.Bg1);
 		StagetState = StageStat.Stage.GetStageState();
 		
 		for(int i = 0; i < ItemUseFocus.Length; i++)
@@ -336,13 +336,13 @@ public class BtnManager : MonoBehaviour {
 		//単押モード同士押しモードでアルゴリズムが違う。
 		switch(ItemSelectMode)
 		{
-		case 1:
+		case StageStat.SelectMode.Multiple:
 			SingleItemSelect(ItemFrame);
 			break;
-		case 2:
+		case StageStat.SelectMode.Single:
 			SingleItemSelect(ItemFrame);
 			break;
-		case 3:
+		case StageStat.SelectMode.Switch:
 			SingleItemSelect(ItemFrame);
 			break;
 		default:
